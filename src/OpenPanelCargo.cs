@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OpenPanelCargo : MonoBehaviour {
+	void OnClick()
+	{
+		Singleton<PanelManager>.Instance.openCargo();
+	}
+}

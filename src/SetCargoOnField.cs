@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SetCargoOnField : MonoBehaviour {
+
+	public GameObject[] prefabs;
+	public Transform position;
+
+	private string curid = "none";
+
+
+	// Use this for initialization
+	void Awake () {
+		ItemShop.Shop.Instance.addOnStateChange(itemSateChange);
+
+	}
+
+	private void itemSateChange()
+	{
+		if(curid == ItemShop.Shop.Instance.getCurUseCargo())
+			return;
+		curid = ItemShop.Shop.Instance.getCurUseCargo();
+		GameObject newPuf = findObjcet(ItemShop.Shop.Instance.getCurUseCargo());
+		if(newPuf == null)
+			return;
+		foreach(Transform child in position)
+		{
+			Destroy(child.gameObject);
+		}
+		GameObject a = Instantiate(newPuf,position);
+		a.transform.parent = position;
+		a.transform.localPosition = Vector3.zero;
+	}
+
+	private GameObject findObjcet(string id)
+	{
+		
+		foreach(GameObject go in prefabs)
+		{
+			if(go.name.Equals(id))
+				return go;
+		}
+		return null;
+	}
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class cameraMoveTest : MonoBehaviour {
+    void Start() {
+    }
+    void Update() {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class openPump : MonoBehaviour {
+	void OnClick()
+	{
+		Singleton<PanelManager>.Instance.openPump();
+	}
+}

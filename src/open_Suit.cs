@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class open_Suit : MonoBehaviour {
+	void OnClick()
+	{
+		Singleton<PanelManager>.Instance.openSuit();
+	}
+}

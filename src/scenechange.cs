@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class scenechange : MonoBehaviour {
+
+	public int sceneid;
+	public void change()
+	{
+		Application.LoadLevel(sceneid);
+	}
+}

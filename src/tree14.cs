@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+
+public class tree14 : TreeChild
+{
+    /// <summary>
+    /// Height 1 puts the centre 0.6482789 above YOfGroup0, because (height − 2) goes negative.
+    /// </summary>
+    public override Vector3 getRandomApplePosition(int height)
+    {
+        Vector2 ceterOffet = new Vector2(0f, 1.6f);
+        Vector2 randomAreaRadi = new Vector2(1.1f, 1) * 1.0f;
+
+        float XOffset = -0.01624025f;
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 2) * 0.9517211f;
+
+        ceterOffet += new Vector2(XOffset, YOffset);
+        Vector3 result = ceterOffet + UnityEngine.Random.insideUnitCircle * (randomAreaRadi.x * 0.4f);
+        result += new Vector3(0, 0, -0.2f);
+        return result;
+    }
+}

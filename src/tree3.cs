@@ -1,0 +1,69 @@
+using System;
+using UnityEngine;
+
+public class tree3 : TreeChild
+{
+    public Transform center;
+    public Transform left;
+    public Transform right;
+
+    public GameObject lefttree;
+    public GameObject righttree;
+    int before = -1;
+
+    /// <summary>
+    /// Centre, left and right each get a third of the apples. The centre radius is 0.407 and the
+    /// sides are 0.132.
+    /// </summary>
+    public override Vector3 getRandomApplePosition(int height)
+    {
+        Vector2 ceterOffet = Vector2.zero;
+        Vector2 randomAreaRadi = Vector2.zero;
+        //根据高度获取位置
+        switch (UnityEngine.Random.Range(0, 3))
+        {
+            case 0:
+                ceterOffet = center.localPosition;
+                randomAreaRadi = new Vector2(1.1f, 1) * 0.37f;
+                break;
+            case 1:
+                ceterOffet = left.localPosition;
+                randomAreaRadi = new Vector2(1.1f, 1) * 0.12f;
+                break;
+            case 2:
+                ceterOffet = right.localPosition;
+                randomAreaRadi = new Vector2(1.1f, 1) * 0.12f;
+                break;
+        }
+        // Height 3 puts the centre 1.9034422 above YOfGroup0 (2 × 0.9517211).
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * 0.9517211f;
+
+
+        ceterOffet += new Vector2(0, YOffset);
+        Vector3 result = ceterOffet + UnityEngine.Random.insideUnitCircle * randomAreaRadi.x;
+        result += new Vector3(0, 0, -0.2f);
+        return result;
+    }
+
+    public override void HeightChanged(int height)
+    {
+        // before starts at −1, so the first call always applies.
+        if(before!= height)
+        {
+            // Odd heights put lefttree at z −0.5 and righttree at z 1. Even heights swap them, so
+            // the branch order alternates per height.
+            if (height % 2 == 1)
+            {
+                lefttree.transform.localPosition = new Vector3(lefttree.transform.localPosition.x, lefttree.transform.localPosition.y, -0.5f);
+                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, lefttree.transform.localPosition.y, 1f);
+            }
+            else
+            {
+                lefttree.transform.localPosition = new Vector3(lefttree.transform.localPosition.x, lefttree.transform.localPosition.y, 1f);
+                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, lefttree.transform.localPosition.y, -0.5f);
+            }
+            before = height;
+        }
+        
+    }
+}

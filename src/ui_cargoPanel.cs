@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ui_cargoPanel : MonoBehaviour
+{
+	
+}
