@@ -8,7 +8,7 @@ public class ClickQuest : MonoBehaviour {
     void Start() {
         Singleton<QuestCenter>.Instance.addOnQuestStateChanged(new callback.callbackVoid(this.OnQuestStateChanged));
         this.curstate = Singleton<QuestCenter>.Instance.getState(this.id);
-        if (this.curstate == QuestCenter.qState.closed) {
+        if (this.curstate == QuestCenter.qState.none) {
             this.ani.SetBool("complete", false);
         }
         else {
@@ -16,9 +16,9 @@ public class ClickQuest : MonoBehaviour {
         }
     }
     void OnQuestStateChanged() {
-        if (this.curstate != QuestCenter.qState.closed) return;
+        if (this.curstate != QuestCenter.qState.none) return;
         this.curstate = Singleton<QuestCenter>.Instance.getState(this.id);
-        if (this.curstate == QuestCenter.qState.closed) {
+        if (this.curstate == QuestCenter.qState.none) {
             this.ani.SetBool("complete", false);
         }
         else {

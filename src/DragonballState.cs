@@ -17,16 +17,16 @@ public class DragonballState : Singleton<DragonballState>
 
     public void init(Hashtable DragonballStates)
     {
-        if (dragonballStates == null)
+        if (DragonballStates == null)
         {
-            dragonballStates = new Hashtable();
-            dragonballStates["dragonball1"] = DRAGONBALLSTATE.none;
-            dragonballStates["dragonball2"] = DRAGONBALLSTATE.none;
-            dragonballStates["dragonball3"] = DRAGONBALLSTATE.none;
-            dragonballStates["dragonball4"] = DRAGONBALLSTATE.none;
-            dragonballStates["dragonball5"] = DRAGONBALLSTATE.none;
-            dragonballStates["dragonball6"] = DRAGONBALLSTATE.none;
-            dragonballStates["dragonball7"] = DRAGONBALLSTATE.none;
+            DragonballStates = new Hashtable();
+            DragonballStates["dragonball1"] = DRAGONBALLSTATE.none;
+            DragonballStates["dragonball2"] = DRAGONBALLSTATE.none;
+            DragonballStates["dragonball3"] = DRAGONBALLSTATE.none;
+            DragonballStates["dragonball4"] = DRAGONBALLSTATE.none;
+            DragonballStates["dragonball5"] = DRAGONBALLSTATE.none;
+            DragonballStates["dragonball6"] = DRAGONBALLSTATE.none;
+            DragonballStates["dragonball7"] = DRAGONBALLSTATE.none;
         }
         // The argument replaces the table, so its keys decide which balls exist.
         dragonballStates = DragonballStates;

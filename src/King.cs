@@ -37,12 +37,12 @@ public class King : Singleton<King> {
 		if (curstate == State.aftercomplete) curRatNumber = maxrat;
 		if (curRatNumber >= maxrat) curstate = State.aftercomplete;
 		// Once stone1 is no longer free, the quest counts as finished whatever progress was saved.
-		if( Singleton<StoneState>.Instance.getStoneState("stone1") != stoneState.STONESTATE.free ){
+		if( Singleton<StoneState>.Instance.getStoneState("stone1") != stoneState.STONESTATE.none ){
 			curstate = State.aftercomplete;
 		}
 		
 		// The gem shows only while the quest is finished and stone1 is still unclaimed.
-		if(curstate== State.aftercomplete &&Singleton<StoneState>.Instance.getStoneState("stone1") == stoneState.STONESTATE.free){
+		if(curstate== State.aftercomplete &&Singleton<StoneState>.Instance.getStoneState("stone1") == stoneState.STONESTATE.none){
 			gem.SetActive(true);
 		}
 		else{

@@ -66,7 +66,7 @@ public class LightMan : Singleton<LightMan> {
 			rot_pivot.amount = new Vector3(0, 0, speed_fast);
 			ani.SetBool("isgood",false);
 		}
-		if(curstate== State.aftercomplete && Singleton<StoneState>.Instance.getStoneState("stone4") == stoneState.STONESTATE.free){
+		if(curstate== State.aftercomplete && Singleton<StoneState>.Instance.getStoneState("stone4") == stoneState.STONESTATE.none){
 			gem.SetActive(true);
 		}
 		else{

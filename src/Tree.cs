@@ -684,17 +684,17 @@ public class Tree : Singleton<Tree>
 
 	private int getTreeLimit()
 	{
-		// Checked in order: 140 before the LittlePrince event, then 400 while quest36 is locked,
-		// 402 while Dende is NONE, otherwise 410.
-		if (Singleton<LittlePrince>.Instance.curEventState == LittlePrince.EventStates.BeforeEvent)
+		// Checked in order: 140 before the LittlePrince event, then 400 while quest36 is none,
+		// 402 while Dende is beforemeet, otherwise 410.
+		if (Singleton<LittlePrince>.Instance.curEventState == LittlePrince.PrinceState.beforemeet)
 		{
 			return 140;
 		}
-		if (Singleton<QuestCenter>.Instance.getState("quest36") == QuestCenter.STATE.LOCK)
+		if (Singleton<QuestCenter>.Instance.getState("quest36") == QuestCenter.qState.none)
 		{
 			return 400;
 		}
-		if (Singleton<Dende>.Instance.curstate == Dende.State.NONE)
+		if (Singleton<Dende>.Instance.curstate == Dende.State.beforemeet)
 		{
 			return 402;
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class TreeScore_panel:MonoBehaviour{
-	public treescorerankpanel scorePanel_total;
+	public wormScore_panel scorePanel_total;
 	public GameObject loading;
 
 	public void open(){

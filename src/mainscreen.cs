@@ -10,7 +10,7 @@ public class mainscreen : MonoBehaviour {
 	public GameObject loading;
 	// Use this for initialization
 	void Start () {
-		Treeheight = PlayerPrefs.GetInt("TreeHeight",125);
+		Treeheight = PlayerPrefs.GetInt("TreeHeight",0);
 		if (Treeheight == 0) {
 			text.text = Singleton<Lang>.Instance.getString("start");
 		} else {

@@ -9,7 +9,7 @@ public class touchManager : Singleton<touchManager>
 {
 	private int id;
 
-	private List<myStructure.callbackVoid> callbackList = new List<myStructure.callbackVoid>();
+	private List<callback.callbackVoid> callbackList = new List<callback.callbackVoid>();
 
 	private float mouseDownPos;
 
@@ -17,12 +17,12 @@ public class touchManager : Singleton<touchManager>
 	{
 	}
 
-	public void AddClickLaistener(myStructure.callbackVoid callback)
+	public void AddClickLaistener(callback.callbackVoid callback)
 	{
 		this.callbackList.Add(callback);
 	}
 
-	public void removeClickListener(myStructure.callbackVoid callback)
+	public void removeClickListener(callback.callbackVoid callback)
 	{
 		this.callbackList.Remove(callback);
 	}
@@ -66,7 +66,7 @@ public class touchManager : Singleton<touchManager>
 		this.audioplay();
 		// A callback that adds or removes a listener changes the list mid-loop, which makes the
 		// enumerator throw.
-		foreach (myStructure.callbackVoid current in this.callbackList)
+		foreach (callback.callbackVoid current in this.callbackList)
 		{
 			current();
 		}

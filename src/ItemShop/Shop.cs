@@ -21,19 +21,19 @@ namespace ItemShop
 			}
 			if(!iteamstates.Contains("cargo1"))
 			{
-				itemStates["cargo6"] = ITEMSTATE.USE;
+				itemStates["cargo1"] = ITEMSTATE.USE;
 			}
 			if(!iteamstates.Contains("suit1"))
 			{
-				itemStates["suit10"] = ITEMSTATE.USE;
+				itemStates["suit1"] = ITEMSTATE.USE;
 			}
 			if(!iteamstates.Contains("pump1"))
 			{
-				itemStates["pump10"] = ITEMSTATE.USE;
+				itemStates["pump1"] = ITEMSTATE.USE;
 			}
 			if(!iteamstates.Contains("nozzle1"))
 			{
-				itemStates["nozzle10"] = ITEMSTATE.USE;
+				itemStates["nozzle1"] = ITEMSTATE.USE;
 			}
 			if(Tree.Instance.CurLevel < 9)
 			{

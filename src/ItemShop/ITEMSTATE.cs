@@ -1,0 +1,9 @@
+namespace ItemShop
+{
+	public enum ITEMSTATE {
+		LOCK,
+		UNLOCK,
+		OWN,
+		USE,
+	}
+}

@@ -1,0 +1,7 @@
+public class birdState {
+	public enum BIRDSTATE {
+		None,
+		Me,
+		BirdExpert,
+	}
+}

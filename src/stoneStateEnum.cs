@@ -1,0 +1,7 @@
+public class stoneState {
+	public enum STONESTATE {
+		none,
+		me,
+		prince,
+	}
+}
