@@ -8,6 +8,7 @@ public static class Program
 	{
 		Host.sceneLoader = Scenes.Load;
 		Host.LoadLevel(0);
+		Host.Frame();
 		string line;
 		while ((line = Console.In.ReadLine()) != null && Commands.Run(line)) { }
 		Host.Quit();

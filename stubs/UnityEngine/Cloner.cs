@@ -77,7 +77,7 @@ namespace UnityEngine
 			if (t.IsArray) return serializable(t.GetElementType());
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return serializable(t.GetGenericArguments()[0]);
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
-			if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsGenericType) return false;
+			if (typeof(Delegate).IsAssignableFrom(t) || typeof(ICollection).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract || t.IsGenericType) return false;
 			return t.IsValueType || t.IsSerializable;
 		}
 

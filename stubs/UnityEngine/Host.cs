@@ -61,8 +61,13 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += FrameTime;
 			Input.beginFrame();
 			foreach (Coroutine c in coroutines) if (c.waiting == c) c.waiting = null;
-			foreach (Component c in components.ToArray())
-				if (c is Behaviour b && b.awoken && !b.started && b.isActiveAndEnabled) { b.started = true; call(b, "Start"); }
+			// what a Start creates starts in the same frame, before any Update
+			for (bool more = true; more; )
+			{
+				more = false;
+				foreach (Component c in components.ToArray())
+					if (c is Behaviour b && b.awoken && !b.started && b.isActiveAndEnabled) { b.started = more = true; call(b, "Start"); }
+			}
 			sendTouch();
 			each("Update");
 			foreach (Invocation i in invokes.ToArray())

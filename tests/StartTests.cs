@@ -1,0 +1,36 @@
+using UnityEngine;
+using Xunit;
+
+// J1 the title screen and the opening.
+public class StartTests
+{
+	[Fact]
+	public void NewSaveGoesFromTitleThroughOpeningToGame()
+	{
+		Game.Start(0);
+		Assert.Contains("mainscreen/text: Touch to start", Game.Run("show mainscreen"));
+		Game.Run("press mainscreen gamestart", "wait 1");
+		Assert.Equal(1, Application.loadedLevel);
+		Game.Run("tap 0 0", "wait 1");
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.Equal(1, Tree.Instance.CurHeight);
+	}
+
+	[Fact]
+	public void SavedGameShowsItsHeightAndSkipsTheOpeningUntilCleared()
+	{
+		string save = Game.Start(0);
+		PlayerPrefs.SetInt("TreeHeight", 25);
+		PlayerPrefs.Save();
+		Game.Start(0, save);
+		Assert.Contains("mainscreen/text: 25km", Game.Run("show mainscreen"));
+		Game.Run("press mainscreen clearData");
+		Assert.Contains("mainscreen/text: Touch to start", Game.Run("show mainscreen"));
+		Assert.False(PlayerPrefs.HasKey("TreeHeight"));
+		PlayerPrefs.SetInt("TreeHeight", 25);
+		PlayerPrefs.Save();
+		Game.Start(0, save);
+		Game.Run("press mainscreen gamestart", "wait 1");
+		Assert.Equal(2, Application.loadedLevel);
+	}
+}
