@@ -85,6 +85,8 @@ public static partial class Scenes
 		popupTextMaker popups = add<popupTextMaker>("popupTextMaker");
 		popups.prefab = prefab<popuptext>("popuptext").gameObject;
 		popups.prefab_finger = prefab<popupFinger>("popupFinger").gameObject;
+		tutorial guide = ui<tutorial>("tutorial", canvas);
+		guide.invisibleInTutorial = new[] { money.gameObject, ui<RectTransform>("menu", canvas).gameObject };
 		panel_dialog dialog = ui<panel_dialog>("panel_dialog", canvas);
 		dialog.panel = ui<RectTransform>("panel", dialog.transform).gameObject;
 		dialog.panel.SetActive(false);

@@ -38,15 +38,6 @@ namespace UnityEngine
 		List<float> eventPeriods = new List<float>();
 		List<float> eventTimes = new List<float>();
 
-		void Awake()
-		{
-			// A clone starts with its own copies, not the original's.
-			parameters = new Hashtable(parameters);
-			eventMethods = new List<string>(eventMethods);
-			eventPeriods = new List<float>(eventPeriods);
-			eventTimes = new List<float>(eventTimes);
-		}
-
 		void Update()
 		{
 			for (int i = 0; i < eventMethods.Count; i++)
