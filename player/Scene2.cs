@@ -14,9 +14,11 @@ public static partial class Scenes
 		// first, so that its Start loads the save after every Awake and before the other Starts
 		add<FileManager>("FileManager");
 		GameObject cam = Camera.main.gameObject;
-		cam.transform.position = new Vector3(0f, 3f, -10f);
+		// the ground: where MoveButton.setPositionGround puts the camera
+		float ground = 0.5f + 2 * TreeVisibleManager.YDif_Child - 0.3f;
+		cam.transform.position = new Vector3(0f, ground, -10f);
 		UIDraggableCamera drag = cam.AddComponent<UIDraggableCamera>();
-		drag.minY = 3f;
+		drag.minY = ground;
 		drag.DreamPosy = 120f;
 		canvas = obj("Canvas").transform;
 		foreach (Type manager in new[] { typeof(Lang), typeof(DataBase), typeof(FruitRandomTable), typeof(Tree), typeof(ItemShop.Shop),
@@ -117,7 +119,7 @@ public static partial class Scenes
 		panels.penel_treelab = panel<treelab_current>("penel_treelab");
 		panels.penel_wormrace = panel<WormRace_panel>("penel_wormrace");
 		panels.penel_treerace = panel<TreeScore_panel>("penel_treerace");
-		panels.panel_Sound = panel<soundonoff>("panel_Sound");
+		panels.panel_Sound = panel<RectTransform>("panel_Sound");
 		panels.blackBackground = panel<RectTransform>("blackBackground");
 		panels.loading = panel<RectTransform>("loading");
 		foreach (string name in new[] { "panel_shopofCargo", "panel_ufo", "panel_vibChange", "panel_BirdExpert", "panel_QUEST", "panel_QUEST2",

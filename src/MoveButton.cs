@@ -52,7 +52,7 @@ public class MoveButton : Singleton<MoveButton> {
 			btn_Treetop.SetActive(true);
 			
 		}
-		if (Singleton<Tree>.Instance.CurHeight > 120) {
+		if (Singleton<Tree>.Instance.CurHeight > 112) {
 			btn_Moon.SetActive(true);
 		}
 
