@@ -24,6 +24,7 @@ public static partial class Scenes
 			typeof(SoundManager), typeof(ShareManager), typeof(PlaygamesLeaderManager), typeof(PlayTimeSave), typeof(AutoSave),
 			typeof(touchManager), typeof(ScreenManager), typeof(cheatKey), typeof(CompleteProject.Purchaser) })
 			obj(manager.Name).AddComponent(manager);
+		GameObject.Find("SoundManager").AddComponent<AudioSource>();
 		add<finger>("finger").power = 1f;
 		tree();
 		hud();

@@ -15,12 +15,12 @@ public class FileManager : Singleton<FileManager> {
 		Singleton<DragonballState>.Instance.init(getTable("DragonballStates", typeof(DragonballState.DRAGONBALLSTATE)));
 		Singleton<birdExpert>.Instance.init(getTable("BirdStates", typeof(birdState.BIRDSTATE)), getEnum<birdExpert.birdExpertState>("BirdExpertState"));
 		Singleton<ufo_event>.Instance.init(getEnum<ufo_event.UFOSTATE>("UfoState"));
-		Singleton<LittlePrince>.Instance.init(getEnum<LittlePrince.PrinceState>("PrinceState"));
 		Singleton<King>.Instance.init(getEnum<King.State>("KingState"), PlayerPrefs.GetInt("KingRatNumber"));
 		Singleton<BussinessMan>.Instance.init(getEnum<BussinessMan.State>("BussinessManState"));
 		Singleton<Conceit>.Instance.init(getEnum<Conceit.State>("ConceitState"));
 		Singleton<LightMan>.Instance.init(getEnum<LightMan.State>("LightManState"));
 		Singleton<Drunken>.Instance.init(getEnum<Drunken.State>("DrunkenState"));
+		Singleton<LittlePrince>.Instance.init(getEnum<LittlePrince.PrinceState>("PrinceState"));
 		Singleton<Dende>.Instance.init(getEnum<Dende.State>("DendeState"));
 		Singleton<license>.Instance.init(PlayerPrefs.GetInt("LicenseLevel"));
 		Singleton<VibChanger>.Instance.init(PlayerPrefs.GetInt("VibChangerLevel"));

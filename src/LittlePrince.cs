@@ -71,7 +71,7 @@ public class LittlePrince : Singleton<LittlePrince> {
 		}
 
 		Debug.Log(Singleton<StoneState>.Instance.getPrinceGemAmount());
-		if (Singleton<StoneState>.Instance.getPrinceGemAmount() == 6) {
+		if (Singleton<StoneState>.Instance.getPrinceGemAmount() == 6 && curEventState == PrinceState.aftermeet) {
 			StartConvgetAllGemEventStart();
 			Singleton<PanelManager>.Instance.SetActiveAllPanel(false);
 		}
