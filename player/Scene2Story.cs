@@ -11,24 +11,24 @@ public static partial class Scenes
 		prince();
 		grownups();
 		blackholes();
-		events();
+		visitors();
 	}
 
-	static float atKm(int height)
+	static float storyY(int height)
 	{
 		return 0.5f + height * TreeVisibleManager.YDif_Child;
 	}
 
-	// a character the player taps: its script, a box to touch, and the camera's aim as `position`
-	static T character<T>(string name, float x, int height) where T : Component
+	// a character the player taps: its script and a box to touch
+	static T storyCharacter<T>(string name, float x, int height) where T : Component
 	{
-		T c = add<T>(name, null, x, atKm(height));
-		c.gameObject.AddComponent<Collider>().size = new Vector3(1f, 1f, 1f);
+		T c = add<T>(name, null, x, storyY(height));
+		c.gameObject.AddComponent<Collider>();
 		return c;
 	}
 
 	// a conversation of the pages id_1..id_n, hidden until its character starts it
-	static conversation talk(Component owner, string field, string id, int pages)
+	static conversation storyConversation(Component owner, string field, string id, int pages)
 	{
 		conversation c = add<conversation>(field, owner.transform);
 		c.strs = new string[pages];
@@ -42,13 +42,14 @@ public static partial class Scenes
 	}
 
 	// a bird that opens a chest of money and then calls its event
-	static void eventBird(Transform owner, string field, float x, int height, int money, MonoBehaviour target, string method)
+	static GameObject storyEventBird(Transform owner, string field, float x, int height, int money, MonoBehaviour target, string method)
 	{
 		eventTrigger bird = add<eventTrigger>(field, owner);
-		bird.transform.position = new Vector3(x, atKm(height), 0f);
+		bird.transform.position = new Vector3(x, storyY(height), 0f);
 		bird.gameObject.AddComponent<Collider>();
 		bird.moneyValue = money;
 		bird.eventCallback = new EventDelegate(target, method);
+		return bird.gameObject;
 	}
 
 	// QuestCenter's quests, each shown by a ClickQuest with its text: the first ones in panel_QUEST,
@@ -69,11 +70,11 @@ public static partial class Scenes
 	// the little prince at 114 km with the gems he holds, and his quest panel
 	static void prince()
 	{
-		LittlePrince prince = character<LittlePrince>("LittlePrince", 2.5f, 114);
+		LittlePrince prince = storyCharacter<LittlePrince>("LittlePrince", 2.5f, 114);
 		prince.ani = prince.gameObject.AddComponent<Animator>();
 		prince.camPos = prince.transform;
-		prince.convMeet = talk(prince, "convMeet", "LittlePrince_meet", 9);
-		prince.convGetAllGem = talk(prince, "convGetAllGem", "LittlePrince_gem", 8);
+		prince.convMeet = storyConversation(prince, "convMeet", "LittlePrince_meet", 9);
+		prince.convGetAllGem = storyConversation(prince, "convGetAllGem", "LittlePrince_gem", 8);
 		panel_littlePrince quest = panels.panel_LittlePrinceQuest.GetComponent<panel_littlePrince>();
 		prince.gems = new GameObject[6];
 		quest.stones = new GameObject[6];
@@ -90,24 +91,24 @@ public static partial class Scenes
 	// rats back, the others want their blackhole closed
 	static void grownups()
 	{
-		King king = character<King>("King", -2.5f, 127);
-		king.conv_firstMeet = talk(king, "conv_firstMeet", "King_meet", 4);
-		king.conv_complete = talk(king, "conv_complete", "King_complete", 3);
+		King king = storyCharacter<King>("King", -2.5f, 127);
+		king.conv_firstMeet = storyConversation(king, "conv_firstMeet", "King_meet", 4);
+		king.conv_complete = storyConversation(king, "conv_complete", "King_complete", 3);
 		king.Rat = new GameObject[2];
 		king.RatOnSpace = new GameObject[2];
 		for (int n = 1; n <= 2; n++)
 		{
 			king.Rat[n - 1] = obj("Rat" + n, king.transform, 0.3f * n, -0.6f);
-			eventTrigger_ rat = character<eventTrigger_>("rat" + n, 3f - 6f * (n - 1), 150 + 40 * n);
+			eventTrigger_ rat = storyCharacter<eventTrigger_>("rat" + n, 3f - 6f * (n - 1), 150 + 40 * n);
 			rat.eventCallback = new EventDelegate(king, "increaseRat", rat.gameObject);
 			king.RatOnSpace[n - 1] = rat.gameObject;
 		}
-		BussinessMan businessman = character<BussinessMan>("BussinessMan", 2.5f, 130);
-		businessman.conv_firstMeet = talk(businessman, "conv_firstMeet", "BussinessMan_meet", 4);
-		businessman.conv_complete = talk(businessman, "conv_complete", "BussinessMan_complete", 3);
-		Conceit conceit = character<Conceit>("Conceit", -2.5f, 133);
-		conceit.conv_firstMeet = talk(conceit, "conv_firstMeet", "Conceit_meet", 6);
-		conceit.conv_complete = talk(conceit, "conv_complete", "Conceit_complete", 3);
+		BussinessMan businessman = storyCharacter<BussinessMan>("BussinessMan", 2.5f, 130);
+		businessman.conv_firstMeet = storyConversation(businessman, "conv_firstMeet", "BussinessMan_meet", 4);
+		businessman.conv_complete = storyConversation(businessman, "conv_complete", "BussinessMan_complete", 3);
+		Conceit conceit = storyCharacter<Conceit>("Conceit", -2.5f, 133);
+		conceit.conv_firstMeet = storyConversation(conceit, "conv_firstMeet", "Conceit_meet", 6);
+		conceit.conv_complete = storyConversation(conceit, "conv_complete", "Conceit_complete", 3);
 		conceit.ani = conceit.gameObject.AddComponent<Animator>();
 		conceitFlash flash = conceit.gameObject.AddComponent<conceitFlash>();
 		flash.ani = conceit.ani;
@@ -123,21 +124,21 @@ public static partial class Scenes
 		flash.flashAni = new Animator[3];
 		for (int n = 1; n <= 3; n++) flash.flashAni[n - 1] = add<Animator>("flash" + n, conceit.train.transform, 0.4f * n, 0.3f);
 		conceit.train.SetActive(false);
-		LightMan lightman = character<LightMan>("LightMan", 2.5f, 136);
-		lightman.conv_firstMeet = talk(lightman, "conv_firstMeet", "LightMan_meet", 4);
-		lightman.conv_complete = talk(lightman, "conv_complete", "LightMan_complete", 3);
+		LightMan lightman = storyCharacter<LightMan>("LightMan", 2.5f, 136);
+		lightman.conv_firstMeet = storyConversation(lightman, "conv_firstMeet", "LightMan_meet", 4);
+		lightman.conv_complete = storyConversation(lightman, "conv_complete", "LightMan_complete", 3);
 		lightman.ani = lightman.gameObject.AddComponent<Animator>();
 		lightman.mask = lightman.gameObject.AddComponent<ToJ.Mask>();
-		Drunken drunken = character<Drunken>("Drunken", -2.5f, 139);
-		drunken.conv_firstMeet = talk(drunken, "conv_firstMeet", "Drunken_meet", 4);
-		drunken.conv_complete = talk(drunken, "conv_complete", "Drunken_complete", 3);
+		Drunken drunken = storyCharacter<Drunken>("Drunken", -2.5f, 139);
+		drunken.conv_firstMeet = storyConversation(drunken, "conv_firstMeet", "Drunken_meet", 4);
+		drunken.conv_complete = storyConversation(drunken, "conv_complete", "Drunken_complete", 3);
 		drunken.truck = add<Animator>("truck", drunken.transform, -1.5f, 0f).gameObject;
 		drunken.truck.SetActive(false);
 		drunken.bottle = new GameObject[3];
 		for (int n = 1; n <= 3; n++) drunken.bottle[n - 1] = obj("bottle" + n, drunken.transform, 0.3f * n, -0.4f);
 		StoneState.Instance.adults = new[] { king.gameObject, businessman.gameObject, conceit.gameObject, lightman.gameObject, drunken.gameObject };
 		// a planet whose keeper thanks the player for fruit
-		unloadFruit keeper = add<unloadFruit>("unloadFruit", null, 2.5f, atKm(142));
+		unloadFruit keeper = add<unloadFruit>("unloadFruit", null, 2.5f, storyY(142));
 		keeper.fruitid = "fruit10";
 		keeper.amount = 100;
 		keeper.ani = keeper.gameObject.AddComponent<Animator>();
@@ -154,7 +155,7 @@ public static partial class Scenes
 		manager.blackholes = new GameObject[4];
 		for (int n = 1; n <= 4; n++)
 		{
-			blackhall hole = character<blackhall>("blackhole" + n, n % 2 == 1 ? 2.5f : -2.5f, 120 + 40 * n);
+			blackhall hole = storyCharacter<blackhall>("blackhole" + n, n % 2 == 1 ? 2.5f : -2.5f, 120 + 40 * n);
 			hole.transform.SetParent(manager.transform, true);
 			hole.id = "blackhole" + n;
 			hole.needfruitid = "fruit" + (11 + n);
@@ -167,16 +168,15 @@ public static partial class Scenes
 	}
 
 	// the UFO that lands at 50 km, the bird expert and his zoo on the ground, and Dende at 400 km
-	static void events()
+	static void visitors()
 	{
-		ufo_event ufo = add<ufo_event>("ufo_event", null, 1.5f, atKm(50));
+		ufo_event ufo = add<ufo_event>("ufo_event", null, 1.5f, storyY(50));
 		ufo.ani = ufo.gameObject.AddComponent<Animator>();
-		ufo.conv = talk(ufo, "conv", "ufo_event_meet", 3);
-		eventBird(ufo.transform, "triggerBird", -2.5f, 45, 5000, ufo, "ufpAppear");
-		ufo.triggerBird = ufo.transform.Find("triggerBird").gameObject;
+		ufo.conv = storyConversation(ufo, "conv", "ufo_event_meet", 3);
+		ufo.triggerBird = storyEventBird(ufo.transform, "triggerBird", -2.5f, 45, 5000, ufo, "ufpAppear");
 
 		birdExpert expert = add<birdExpert>("birdExpert");
-		expert.conv = talk(expert, "conv", "birdExpert_meet", 4);
+		expert.conv = storyConversation(expert, "conv", "birdExpert_meet", 4);
 		expert.zoo = obj("zoo", expert.transform, -3.5f, 0.5f);
 		expert.birds = new GameObject[15];
 		for (int n = 0; n <= 14; n++) expert.birds[n] = obj("bird" + n, expert.zoo.transform, -0.8f + n % 5 * 0.4f, n / 5 * 0.4f);
@@ -184,10 +184,9 @@ public static partial class Scenes
 		expert.expert.AddComponent<Collider>();
 		expert.expert.AddComponent<eventTrigger_>().eventCallback = new EventDelegate(panels, "openBirdExpert");
 		expert.expertposition = obj("expertposition", expert.transform, 2.5f, 0.3f).transform;
-		eventBird(expert.transform, "eventBird", 2.5f, 12, 1000, expert, "birdExpert_Appear");
-		expert.eventBird = expert.transform.Find("eventBird").gameObject;
+		expert.eventBird = storyEventBird(expert.transform, "eventBird", 2.5f, 12, 1000, expert, "birdExpert_Appear");
 
-		Dende dende = character<Dende>("Dende", 2.5f, 400);
-		dende.conv_firstMeet = talk(dende, "conv_firstMeet", "Dende_meet", 4);
+		Dende dende = storyCharacter<Dende>("Dende", 2.5f, 400);
+		dende.conv_firstMeet = storyConversation(dende, "conv_firstMeet", "Dende_meet", 4);
 	}
 }

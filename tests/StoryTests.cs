@@ -55,7 +55,7 @@ public class StoryTests
 		Game.Run("wait 2");
 		Assert.Equal(TreeVisibleManager.Instance.height2y(127), Camera.main.transform.position.y, 2);
 		page("LittlePrince/convMeet", 6);
-		Assert.True(PanelManager.Instance.panel_chest.activeSelf);
+		Assert.Contains("label_value (hidden): 10000", Game.Run("show panel_chest"));
 		page("LittlePrince/convMeet", 1);
 		Assert.Equal(LittlePrince.PrinceState.aftermeet, LittlePrince.Instance.curEventState);
 		Assert.Equal(QuestCenter.qState.complete, QuestCenter.Instance.getState("quest17"));
@@ -119,6 +119,38 @@ public class StoryTests
 		Assert.True(BussinessMan.Instance.gem.activeSelf);
 		Game.Run("tap blackhole1");
 		Assert.Equal(100, Cargo.Instance.curLoaded("fruit12"));
+	}
+
+	[Fact]
+	public void ClosedBlackholesBringTheTrainTheSlowLightAndTheBottleTruck()
+	{
+		start();
+		blackhallManager.Instance.init(new Hashtable());
+		foreach (string who in new[] { "Conceit", "LightMan", "Drunken" })
+		{
+			Game.Run("tap " + who, "wait 1");
+			page(who + "/conv_firstMeet", who == "Conceit" ? 6 : 4);
+		}
+		Assert.Equal(Conceit.State.beforecomplete, Conceit.Instance.curstate);
+		finger.Instance.power = 5000f;
+		for (int n = 13; n <= 15; n++) Cargo.Instance.LoadForce("fruit" + n, 2000);
+		Game.Run("tap blackhole2", "wait 1");
+		Assert.True(Conceit.Instance.train.activeSelf);
+		page("Conceit/conv_complete", 3);
+		Assert.True(Conceit.Instance.gem.activeSelf);
+		Game.Run("wait 10.5");
+		Assert.True(Conceit.Instance.ani.GetBool("Thankyou"));
+		Assert.True(Commands.Find("Conceit/train/flash1").GetComponent<Animator>().GetBool("flash"));
+		Game.Run("tap blackhole3", "wait 1");
+		Assert.Equal(7f, LightMan.Instance.rot_pivot.amount.z);
+		Assert.True(LightMan.Instance.ani.GetBool("isgood"));
+		page("LightMan/conv_complete", 3);
+		Game.Run("tap blackhole4", "wait 1");
+		page("Drunken/conv_complete", 3);
+		Assert.True(Drunken.Instance.gem.activeSelf);
+		Assert.True(Drunken.Instance.truck.GetComponent<Animator>().GetBool("delivery"));
+		Game.Run("wait 3");
+		Assert.True(Drunken.Instance.bottle[1].activeSelf);
 	}
 
 	[Fact]
