@@ -20,7 +20,7 @@ public class treelabLock : MonoBehaviour {
 		}
 	}
 	private void onlevelUp(int level){
-		if (Singleton<Tree>.Instance.CurLevel < 10) {
+		if (Singleton<Tree>.Instance.CurLevel < 9) {
 			lockobj.SetActive (true);
 		} else {
 			lockobj.SetActive (false);
