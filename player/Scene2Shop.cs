@@ -113,7 +113,9 @@ public static partial class Scenes
 	// the machines beside the tree, their UFO panels, and the changer's button for each fruit it offers
 	static void machines()
 	{
-		UnityEngine.Object.FindObjectOfType<license>().transform.position = new Vector3(-2.2f, 1.6f, 0f);
+		license licence = UnityEngine.Object.FindObjectOfType<license>();
+		licence.transform.position = new Vector3(-2.2f, 1.6f, 0f);
+		(licence.body = obj("body", licence.transform)).SetActive(false);
 		machine<timeMachine>(-2.2f, 3f);
 		machine<amplifier>(2.2f, 3f);
 		vibDetector detector = machine<vibDetector>(-2.2f, 4.4f);
@@ -133,6 +135,8 @@ public static partial class Scenes
 			item.id_explain = id + "_explain";
 			item.btn = ui<Button>("btn", item.transform);
 			item.btn.gameObject.AddComponent<Image>();
+			if (item is ufoitem_panel_license) (((ufoitem_panel_license)item).money = ui<RectTransform>("money", item.transform).gameObject).SetActive(false);
+			if (item is ufoitem_panel_timemachine) (((ufoitem_panel_timemachine)item).imgTime = ui<RectTransform>("imgTime", item.transform).gameObject).SetActive(false);
 		}
 		ui<ufoitem_panel_vibStore>("ufoitem_panel_vibStore", panels.panel_ufo.transform, 360f, 1100f - 130f * row);
 		for (int n = 1; n <= 21; n++)

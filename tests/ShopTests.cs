@@ -161,6 +161,7 @@ public class ShopTests
 		Assert.Contains("Vibranium: 2100", shown);
 		Game.Run("press ufoitem_panel_license LevelUp");
 		Assert.Equal(1, license.Instance.Level);
+		Assert.True(license.Instance.body.activeSelf);
 		Cargo.Instance.Sell("fruit1");
 		Assert.Equal((ulong)(10 * 2 * float.Parse("" + DataBase.Instance.getRecord("fruit1")["exchangeRate"])), Cargo.Instance.Money);
 
