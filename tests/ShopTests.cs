@@ -1,4 +1,3 @@
-using System.Collections;
 using ItemShop;
 using UnityEngine;
 using Xunit;
@@ -25,7 +24,7 @@ public class ShopTests
 		Game.Run("wait 1");
 	}
 
-	static void AssertRed(string id)
+	static void AssertNotice(string id)
 	{
 		Assert.Equal(Lang.Instance.getString(id), Notice.Instance.text.text);
 		Assert.True(Notice.Instance.panel.activeSelf);
@@ -85,17 +84,17 @@ public class ShopTests
 	{
 		Begin(1, 1, 199, 0, "fruit1:29;");
 		Game.Run("press PanelManager openSuit", "press suit2 buy");
-		AssertRed("noFruit");
+		AssertNotice("noFruit");
 		Assert.Equal(ITEMSTATE.LOCK, Shop.Instance.getItemState("suit2"));
 		Game.Run("wait 2", "press suit2 unlock");
-		AssertRed("noMoney");
+		AssertNotice("noMoney");
 		Assert.Equal(199uL, Cargo.Instance.Money);
 		Cargo.Instance.increaseMoney(1);
 		Game.Run("press suit2 unlock", "wait 2", "press suit2 unlock");
-		AssertRed("noMoney");
+		AssertNotice("noMoney");
 		Assert.Equal(0uL, Cargo.Instance.Money);
 		Game.Run("press suit2 use", "press suit2 buy");
-		AssertRed("noFruit");
+		AssertNotice("noFruit");
 		Assert.Equal(ITEMSTATE.UNLOCK, Shop.Instance.getItemState("suit2"));
 		Assert.Equal("suit1", Cheolsu.Instance.curid);
 		Assert.Equal(29, Cargo.Instance.curLoaded("fruit1"));
@@ -111,7 +110,7 @@ public class ShopTests
 		Assert.Equal(ITEMSTATE.USE, Shop.Instance.getItemState("tree2"));
 		Assert.IsType<Tree2>(TreeVisibleManager.Instance.getCurTreeChild());
 		Game.Run("press panel_Tree LevelUpTree", "wait 1");
-		AssertRed("noMoney");
+		AssertNotice("noMoney");
 		Assert.Equal(2, Tree.Instance.CurLevel);
 
 		Begin(1, 8, 20000000000, 0);
@@ -130,7 +129,7 @@ public class ShopTests
 	{
 		Begin(1, 8, 0, 5000);
 		Game.Run("press PanelManager openTreeLab", "press tree11 buy");
-		AssertRed("VibNotEnough");
+		AssertNotice("VibNotEnough");
 		Begin(5, 9, 0, 4500);
 		Game.Run("press PanelManager openTreeLab", "press tree11 buy");
 		Assert.Equal(1500uL, Cargo.Instance.Vibranium);
@@ -139,7 +138,7 @@ public class ShopTests
 		Assert.Equal(1000uL, birdManager.Instance.MultiMoneyAmount);
 		Assert.Contains("text_title: " + Lang.Instance.getString("tree11"), Game.Run("show penel_treelab"));
 		Game.Run("press tree12 buy");
-		AssertRed("VibNotEnough");
+		AssertNotice("VibNotEnough");
 		Game.Run("press tree10 buy", "press tree10 use");
 		Assert.Equal(500uL, Cargo.Instance.Vibranium);
 		Assert.Equal(1uL, birdManager.Instance.MultiMoneyAmount);
@@ -190,9 +189,9 @@ public class ShopTests
 		Assert.Equal(50uL, Cargo.Instance.Vibranium);
 		Assert.Equal(8000, Cargo.Instance.curLoaded("fruit5"));
 		Game.Run("press panel_vibChange/fruit5 change");
-		AssertRed("fullOrVibNotEnough");
+		AssertNotice("fullOrVibNotEnough");
 		Game.Run("press panel_vibChange/fruit19 change");
-		AssertRed("fullOrVibNotEnough");
+		AssertNotice("fullOrVibNotEnough");
 		Assert.Equal(50uL, Cargo.Instance.Vibranium);
 		Assert.Equal(8000, Cargo.Instance.curTotalLoaded());
 	}
