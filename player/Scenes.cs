@@ -94,6 +94,8 @@ public static partial class Scenes
 				{
 					if (!Cloner.IsSerialized(f) || f.GetValue(script) != null) continue;
 					Type type = f.FieldType;
+					// a link hidden from the inspector cannot be set in the scene
+					if (typeof(UnityEngine.Object).IsAssignableFrom(type) && f.IsDefined(typeof(HideInInspector))) continue;
 					object value = null;
 					if (type == typeof(string)) value = "";
 					else if (type.IsArray) value = Array.CreateInstance(type.GetElementType(), 0);
