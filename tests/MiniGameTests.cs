@@ -69,8 +69,14 @@ public class MiniGameTests
 		Assert.Equal(y + worm.getInterval(), worm.transform.position.y, 3);
 		holds(1, "0.3");
 		Assert.Equal(y + worm.getInterval() * 1.3f, worm.transform.position.y, 3);
+		holds(3, "0.4");
 		Assert.Equal(clock, butterflyManager.Instance.remainTime_fruit);
-		// a failed jump within five jumps of the start offers no revive
+		// a failed jump after five jumps offers a revive for an ad; one within five of it does not
+		Game.Run("tap 0 0", "wait 2");
+		Assert.Contains("Km " + lang("remain"), Game.Run("show panel_WormAlive"));
+		Game.Run("press panel_WormAlive PlayAds", "wait 1");
+		Assert.False(PanelManager.Instance.panel_WormAlive.activeSelf);
+		Assert.False(worm.ani.GetBool("die"));
 		Game.Run("tap 0 0", "wait 2");
 		Assert.False(PanelManager.Instance.panel_WormAlive.activeSelf);
 		Assert.Null(Object.FindObjectOfType<Worm>());
