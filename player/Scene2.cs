@@ -14,7 +14,7 @@ public static partial class Scenes
 		// first, so that its Start loads the save after every Awake and before the other Starts
 		add<FileManager>("FileManager");
 		GameObject cam = Camera.main.gameObject;
-		cam.transform.position = new Vector3(0f, 3f, -10f);
+		cam.transform.position = new Vector3(0f, 3f, -20f);
 		UIDraggableCamera drag = cam.AddComponent<UIDraggableCamera>();
 		drag.minY = 3f;
 		drag.DreamPosy = 120f;

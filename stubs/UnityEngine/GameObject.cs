@@ -95,7 +95,8 @@ namespace UnityEngine
 				if (m == null) continue;
 				received = true;
 				ParameterInfo[] ps = m.GetParameters();
-				m.Invoke(c, ps.Length == 0 ? null : new object[] { value });
+				try { m.Invoke(c, ps.Length == 0 ? null : new object[] { value }); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + method + " has no receiver!");
