@@ -26,6 +26,13 @@ public class SkyTests
 		return null;
 	}
 
+	// the UFO panel and one of its machines' pages, as their buttons open them
+	static void openUfo(string page)
+	{
+		Game.Run("press PanelManager openPanelUFO");
+		Commands.Find(page).SendMessage("open");
+	}
+
 	static string notice() { return Notice.Instance.panel.activeSelf ? Notice.Instance.text.text : ""; }
 
 	[Fact]
@@ -71,7 +78,9 @@ public class SkyTests
 	{
 		Game.Start();
 		Tree.Instance.init(25, 1, 10000f);
-		Game.Run("wait 1", "press cheatKey Increase", "press PanelManager openPanelUFO", "press ufoitem_panel_birdcatcher LevelUp");
+		Game.Run("wait 1", "press cheatKey Increase");
+		openUfo("ufoitem_panel_birdcatcher");
+		Game.Run("press ufoitem_panel_birdcatcher LevelUp");
 		Assert.Equal(1, birdCatcher.Instance.level);
 		Assert.Equal(100000uL - 300, Cargo.Instance.Vibranium);
 		Game.Run("wait 120");
@@ -90,7 +99,9 @@ public class SkyTests
 	{
 		Game.Start();
 		Tree.Instance.init(25, 1, 10000f);
-		Game.Run("wait 1", "press cheatKey Increase", "press PanelManager openPanelUFO", "press ufoitem_panel_birdcatcher LevelUp");
+		Game.Run("wait 1", "press cheatKey Increase");
+		openUfo("ufoitem_panel_birdcatcher");
+		Game.Run("press ufoitem_panel_birdcatcher LevelUp");
 		birdCatcher.Instance.money = 499990;
 		Game.Run("wait 120");
 		Assert.Equal(500000, birdCatcher.Instance.money);
@@ -176,7 +187,9 @@ public class SkyTests
 		// the store of an earlier test's scene still answers that scene's Purchaser: start this one afresh
 		CompleteProject.Purchaser.Instance.OnInitialized(null, null);
 		CompleteProject.Purchaser.Instance.InitializePurchasing();
-		Game.Run("wait 1", "press PanelManager openPanelUFO", "press ufoitem_panel_vibStore PurchaseVib1500");
+		Game.Run("wait 1");
+		openUfo("ufoitem_panel_vibStore");
+		Game.Run("press ufoitem_panel_vibStore PurchaseVib1500");
 		Assert.Equal("Fail", notice());
 		Assert.Equal(0uL, Cargo.Instance.Vibranium);
 		PayingStore store = new PayingStore();
