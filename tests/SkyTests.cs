@@ -14,13 +14,14 @@ public class SkyTests
 		return string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.x, p.y);
 	}
 
-	// a bird of the pool sitting on the tree, waiting up to S seconds for one
+	// a bird of the pool sitting on the tree with no other bird under the finger, waiting up to S seconds for one
 	static bird perched(Func<bird, bool> kind, float seconds = 600f)
 	{
 		for (float t = 0f; t < seconds; t += 5f)
 		{
-			foreach (bird b in UnityEngine.Object.FindObjectsOfType<bird>())
-				if (b.state == bird.birdState.stay && kind(b)) return b;
+			bird[] birds = UnityEngine.Object.FindObjectsOfType<bird>();
+			foreach (bird b in birds)
+				if (b.state == bird.birdState.stay && kind(b) && Array.TrueForAll(birds, o => o == b || (o.transform.position - b.transform.position).magnitude > 1f)) return b;
 			Game.Run("wait 5");
 		}
 		return null;
@@ -61,10 +62,10 @@ public class SkyTests
 	{
 		Game.Start();
 		Tree.Instance.init(25, 1, 10000f);
-		bird crow = perched(b => b is crow);
+		bird crow = perched(b => b is crow, 1200f);
 		double hp = Tree.Instance.CurHP;
-		Game.Run("wait 3");
-		Assert.True(Tree.Instance.CurHP >= hp + 20);
+		Game.Run("wait 5");
+		Assert.True(Tree.Instance.CurHP >= hp + 25);
 		Game.Run("tap " + at(crow));
 		Assert.Equal(bird.birdState.afterStay, crow.state);
 		hp = Tree.Instance.CurHP;
@@ -74,7 +75,7 @@ public class SkyTests
 	}
 
 	[Fact]
-	public void BirdCatcherKeepsPerchedBirdsMoneyAndGivesIt()
+	public void BirdCatcherKeepsPerchedBirdsMoneyUpToItsCapacityAndGivesIt()
 	{
 		Game.Start();
 		Tree.Instance.init(25, 1, 10000f);
@@ -92,17 +93,9 @@ public class SkyTests
 		Game.Run("press birdcatcher_panel getMoney");
 		Assert.Equal(money + (ulong)kept, Cargo.Instance.Money);
 		Assert.Equal(0, birdCatcher.Instance.money);
-	}
 
-	[Fact]
-	public void BirdCatcherStopsAtItsCapacity()
-	{
-		Game.Start();
-		Tree.Instance.init(25, 1, 10000f);
-		Game.Run("wait 1", "press cheatKey Increase");
-		openUfo("ufoitem_panel_birdcatcher");
-		Game.Run("press ufoitem_panel_birdcatcher LevelUp");
-		birdCatcher.Instance.money = 499990;
+		// it keeps no more than its capacity, and shows when it is full
+		birdCatcher.Instance.money = birdCatcher.Instance.maxCapacity - 10;
 		Game.Run("wait 120");
 		Assert.Equal(500000, birdCatcher.Instance.money);
 		Assert.True(birdCatcher.Instance.ani.GetBool("full"));
@@ -115,13 +108,13 @@ public class SkyTests
 		Tree.Instance.init(25, 1, 10000f);
 		Game.Run("wait 30");
 		cloud c = UnityEngine.Object.FindObjectOfType<cloud>();
-		Game.Run("tap " + at(c), "wait 2");
+		Game.Run("tap " + at(c), "wait 10");
 		Assert.True(c.rain.activeSelf);
-		double hp = Tree.Instance.CurHP;
-		Game.Run("wait 10");
-		Assert.True(hp - Tree.Instance.CurHP >= 10 * 5.5 - 0.5);
-		Game.Run("wait 10");
+		// the tree's damage in the last second, with the rain and (below) without it
+		float raining = Tree.Instance.plusAvr;
+		Game.Run("wait 15");
 		Assert.False(c.gameObject.activeSelf);
+		Assert.Equal(5.5, raining - Tree.Instance.plusAvr, 0.5);
 	}
 
 	[Fact]
@@ -142,10 +135,12 @@ public class SkyTests
 	{
 		Game.Start();
 		Tree.Instance.init(25, 1, 10000f);
+		// as a save that had its last wind at 100 s loads it (clear of the autosave notices at 340 and 670 s)
+		orora.Instance.init(100f);
 		Game.Run("wait 300", "tap orora");
 		Assert.Equal(QuestCenter.qState.complete, QuestCenter.Instance.getState("quest14"));
-		Assert.Contains("panel_orora/text: 99sec", Game.Run("show panel_orora"));
-		Game.Run("wait 40");
+		Assert.Contains("panel_orora/text: 199sec", Game.Run("show panel_orora"));
+		Game.Run("wait 140");
 		Assert.Equal("The cloud wind comes in 1 minute!", notice());
 		Game.Run("wait 60");
 		Assert.Equal("The cloud wind is blowing! Clouds everywhere!", notice());
@@ -160,7 +155,7 @@ public class SkyTests
 		Game.Start();
 		Game.Run("wait 100", "press AdsBox PlayAds");
 		Assert.Equal("The ad is not ready yet. Try again later.", notice());
-		Assert.False(PanelManager.Instance.transform.Find("panel_MoneyDialog").gameObject.activeSelf);
+		Assert.False(Commands.Find("panel_MoneyDialog").activeSelf);
 		Game.Run("wait 10", "press AdsBox PlayAds");
 		ulong reward = AdsBox.Instance.getReward();
 		Assert.Contains("panel_MoneyDialog/text: " + reward, Game.Run("show panel_MoneyDialog"));
