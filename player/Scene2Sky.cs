@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 // Scene 2, the sky and the rewards: birds with chests (bird0 the crow), the bird catcher, clouds, the
 // cloud machine, the aurora, the rewarded ad boxes and the vibranium store's panel.
@@ -36,7 +35,7 @@ public static partial class Scenes
 
 		ui<AdsBox>("AdsBox", canvas, 80f, 1000f);
 		ui<AdsBox2>("AdsBox2", canvas, 80f, 880f);
-		// the store's panel is the shop's (panel_ufo); made here only where the shop has not made it
+		// the store's and the catcher's pages of panel_ufo are the shop's; made here only where the shop has not made them
 		if (existing(typeof(ufoitem_panel_vibStore)) == null) ui<ufoitem_panel_vibStore>("ufoitem_panel_vibStore", panels.panel_ufo.transform);
 		if (existing(typeof(ufoitem_panel_birdcatcher)) == null) ui<ufoitem_panel_birdcatcher>("ufoitem_panel_birdcatcher", panels.panel_ufo.transform);
 	}
