@@ -16,7 +16,7 @@ public static partial class Scenes
 		GameObject cam = Camera.main.gameObject;
 		// the ground: where MoveButton.setPositionGround puts the camera
 		float ground = 0.5f + 2 * TreeVisibleManager.YDif_Child - 0.3f;
-		cam.transform.position = new Vector3(0f, ground, -10f);
+		cam.transform.position = new Vector3(0f, ground, -20f);
 		UIDraggableCamera drag = cam.AddComponent<UIDraggableCamera>();
 		drag.minY = ground;
 		drag.DreamPosy = 120f;
