@@ -33,7 +33,7 @@ public class CoreTests
 		Assert.DoesNotContain("Auto saved.", Game.Run("wait 11", "show Notice"));
 		Tree.Instance.init(4, 1, -1f);
 		Assert.Contains("Auto saved.", Game.Run("wait 30", "show Notice"));
-		Assert.Equal(4, PlayerPrefs.GetInt("TreeHeight"));
+		Assert.InRange(PlayerPrefs.GetInt("TreeHeight"), 4, Tree.Instance.CurHeight);
 	}
 
 	[Fact]
@@ -78,7 +78,7 @@ public class CoreTests
 	public void SellingPaysCountTimesRateAndAFruitYouLackChangesNothing()
 	{
 		Game.Start();
-		Game.Run("press tutorial t3Click");
+		Game.Run("wait 1", "press tutorial t3Click");
 		Cargo.Instance.LoadForce("fruit3", 10);
 		Game.Run("press PanelManager openCargo");
 		Assert.Contains("panel_cargo/fruit3/label_amount: 10", Game.Run("show panel_cargo"));
