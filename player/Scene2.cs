@@ -92,6 +92,7 @@ public static partial class Scenes
 		guide.invisibleInTutorial = new[] { money.gameObject, ui<RectTransform>("menu", canvas).gameObject };
 		panel_dialog dialog = ui<panel_dialog>("panel_dialog", canvas);
 		dialog.panel = ui<RectTransform>("panel", dialog.transform).gameObject;
+		dialog.text = ui<Text>("text", dialog.panel.transform);
 		dialog.panel.SetActive(false);
 	}
 

@@ -116,3 +116,43 @@ public class CoreTests
 		Assert.False(PlayerPrefs.HasKey("Money"));
 	}
 }
+
+// J29 notices and dialogs, and 20 minutes of play with no exception.
+public class NoticeTests
+{
+	[Fact]
+	public void PumpDialogOpensAt3KmNoticesHideAndPanelsOpenOneAtATime()
+	{
+		Game.Start();
+		Game.Run("wait 1");
+		Tree.Instance.init(2, 1, 1f);
+		Assert.Contains("panel_dialog/panel/text: Now you can use the pump!", Game.Run("tap 0 1", "show panel_dialog"));
+		Game.Run("press panel_dialog close");
+		Notice.Instance.Msg_Red("red");
+		Assert.Contains("Notice/panel/text: red", Game.Run("wait 1", "show Notice"));
+		Assert.Contains("Notice/panel/text (hidden): red", Game.Run("wait 1", "show Notice"));
+		Game.Run("press PanelManager openCargo", "press PanelManager openSuit");
+		Assert.False(PanelManager.Instance.panel_cargo.activeSelf);
+		Assert.True(PanelManager.Instance.panel_Suit.activeSelf);
+	}
+
+	static string play(string save, params string[] lines)
+	{
+		System.IO.StringWriter errors = new System.IO.StringWriter();
+		System.IO.TextWriter was = System.Console.Error;
+		System.Console.SetError(errors);
+		try { Game.Start(2, save); Game.Run(lines); }
+		finally { System.Console.SetError(was); }
+		return errors.ToString();
+	}
+
+	[Fact]
+	public void TwentyMinutesOfPlayPrintNoException()
+	{
+		Assert.Equal("", play(null, "wait 1200"));
+		string save = Game.Start();
+		PlayerPrefs.SetInt("TreeHeight", 25);
+		PlayerPrefs.Save();
+		Assert.Equal("", play(save, "press cheatKey Increase", "wait 1200"));
+	}
+}
