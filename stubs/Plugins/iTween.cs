@@ -19,7 +19,7 @@ public class iTween : MonoBehaviour
 	float delay;
 	float time;
 	float elapsed;
-	bool started;
+	bool running;
 	Vector3 from;
 	Vector3 to;
 	List<Component> painted = new List<Component>();
@@ -83,7 +83,7 @@ public class iTween : MonoBehaviour
 		delay -= Time.deltaTime;
 		if (delay > 0)
 			return;
-		if (!started)
+		if (!running)
 			Begin();
 		elapsed += Time.deltaTime;
 		float t = Math.Min(elapsed / time, 1);
@@ -113,7 +113,7 @@ public class iTween : MonoBehaviour
 	// The start values are taken when the tween starts, after its delay. Colours change on the object and its children.
 	void Begin()
 	{
-		started = true;
+		running = true;
 		if (type == "move")
 		{
 			from = transform.position;
