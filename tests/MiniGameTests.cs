@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -7,16 +6,15 @@ using Xunit;
 // J18 the butterflies and the worm, J19 the worm race, J20 the tree ranking, J23 the screenshot and sharing.
 public class MiniGameTests
 {
-	// scene 2 on a save of this height
-	static void start(int height)
+	// scene 2 on a save of this height and these butterflies
+	static void start(int height, string butterflies = "")
 	{
 		string save = Game.Start();
 		PlayerPrefs.SetInt("TreeHeight", height);
 		PlayerPrefs.SetFloat("TreeHP", (float)Tree.Instance.getTreeHP(height));
+		PlayerPrefs.SetString("Butterflies", butterflies);
 		PlayerPrefs.Save();
 		Game.Start(2, save);
-		// until the blackholes of the story's part stand in the scene, a save needs their list
-		if (blackhallManager.Instance.blackholes == null) blackhallManager.Instance.blackholes = new GameObject[0];
 		Game.Run("wait 1");
 	}
 
@@ -54,9 +52,11 @@ public class MiniGameTests
 		Assert.Single(butterflyManager.Instance.list_current);
 		Assert.Equal(fruit.Replace("_fruit", ""), butterflyManager.Instance.list_current[0].id);
 		Assert.Null(butterflyManager.Instance.currentFruit);
+		// crows perched on the tree heal it: tapped, they fly off; the pump keeps hitting it
+		foreach (crow c in Object.FindObjectsOfType<crow>()) c.SendMessage("OnClick");
 		double hp = Tree.Instance.CurHP;
 		Game.Run("wait 1");
-		Assert.True(Tree.Instance.CurHP <= hp - 2);
+		Assert.True(Tree.Instance.CurHP <= hp - pump.Instance.curPower - 2);
 	}
 
 	[Fact]
@@ -85,18 +85,15 @@ public class MiniGameTests
 	}
 
 	// as a save holds them
-	static List<struct_string_float> butterflies(string id, int count)
+	static string butterflies(string id, int count)
 	{
-		return Enumerable.Repeat(new struct_string_float(id, 9f), count).ToList();
+		return string.Concat(Enumerable.Repeat(new struct_string_float(id, 9f) + ";", count));
 	}
 
 	[Fact]
 	public void ButterfliesMergeInPairsFromFifty()
 	{
-		start(25);
-		butterflyManager.Instance.init(butterflies("butterfly1", 50));
-		butterflyManager.Instance.init(butterflies("butterfly8", 1));
-		Game.Run("wait 1");
+		start(25, butterflies("butterfly1", 50) + butterflies("butterfly8", 1));
 		Assert.Contains("penel_butterfly/text_amount: 51", Game.Run("tap butterfly1(Clone)", "show penel_butterfly"));
 		Game.Run("press penel_butterfly mergeButterfly");
 		Assert.Equal(lang("mergeButterfly_mergeSuc"), notice());
@@ -105,9 +102,8 @@ public class MiniGameTests
 		Game.Run("wait 1", "tap butterfly2(Clone)", "press penel_butterfly mergeButterfly");
 		Assert.Equal(lang("ButteflyNotEnough"), notice());
 		Assert.Equal(26, butterflyManager.Instance.getcurButterflyCount());
-		start(25);
-		butterflyManager.Instance.init(butterflies("butterfly8", 50));
-		Game.Run("wait 1", "tap butterfly8(Clone)", "press penel_butterfly mergeButterfly");
+		start(25, butterflies("butterfly8", 50));
+		Game.Run("tap butterfly8(Clone)", "press penel_butterfly mergeButterfly");
 		Assert.Equal(lang("mergeButterfly_notwork"), notice());
 		Assert.Equal(50, butterflyManager.Instance.getcurButterflyCount());
 	}
