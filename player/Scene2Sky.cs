@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // Scene 2, the sky and the rewards: birds with chests (bird0 the crow), the bird catcher, clouds, the
-// cloud machine, the aurora, the rewarded ad boxes and the vibranium store's panel.
+// cloud machine, the aurora and the rewarded ad boxes.
 public static partial class Scenes
 {
 	static partial void sky()
@@ -25,7 +25,7 @@ public static partial class Scenes
 		c.cloudSprite = new[] { new Sprite("cloud1"), new Sprite("cloud2"), new Sprite("cloud3") };
 		c.hitpos = obj("hitpos", c.transform, 0f, -0.8f).transform;
 		clouds.prefab_cloud = c.gameObject;
-		add<cloudMachine>("cloudMachine", null, -1.8f, 1f).gameObject.AddComponent<Collider>().size = new Vector3(1f, 1f, 1f);
+		add<cloudMachine>("cloudMachine", null, -1.8f, 1.9f).gameObject.AddComponent<Collider>().size = new Vector3(1f, 1f, 1f);
 
 		// touching the aurora completes quest14 and shows the time to the next cloud wind
 		orora aurora = add<orora>("orora", null, 0f, 125f);
@@ -35,8 +35,5 @@ public static partial class Scenes
 
 		ui<AdsBox>("AdsBox", canvas, 80f, 1000f);
 		ui<AdsBox2>("AdsBox2", canvas, 80f, 880f);
-		// the store's and the catcher's pages of panel_ufo are the shop's; made here only where the shop has not made them
-		if (existing(typeof(ufoitem_panel_vibStore)) == null) ui<ufoitem_panel_vibStore>("ufoitem_panel_vibStore", panels.panel_ufo.transform);
-		if (existing(typeof(ufoitem_panel_birdcatcher)) == null) ui<ufoitem_panel_birdcatcher>("ufoitem_panel_birdcatcher", panels.panel_ufo.transform);
 	}
 }

@@ -158,6 +158,7 @@ public class SkyTests
 		Assert.False(Commands.Find("panel_MoneyDialog").activeSelf);
 		Game.Run("wait 10", "press AdsBox PlayAds");
 		ulong reward = AdsBox.Instance.getReward();
+		Assert.True(reward > 0);
 		Assert.Contains("panel_MoneyDialog/text: " + reward, Game.Run("show panel_MoneyDialog"));
 		Game.Run("press panel_MoneyDialog reward", "press AdsBox2 PlayAds");
 		Assert.Equal(reward, Cargo.Instance.Money);
