@@ -17,10 +17,6 @@ public class ShopTests
 		if (items != null) PlayerPrefs.SetString("ItemStates", items);
 		PlayerPrefs.Save();
 		Game.Start(2, save);
-		// until the other parts of the scene are built, FileManager's load stops at birdExpert and its
-		// Save at the blackholes: the sensor's load, and no blackholes (drop both once they are built)
-		blackhallManager.Instance.blackholes = blackhallManager.Instance.blackholes ?? new GameObject[0];
-		vibDetector.Instance.init(PlayerPrefs.GetInt("VibDetectorLevel"), PlayerPrefs.GetFloat("VibDetectorRemainTime"));
 		Game.Run("wait 1");
 	}
 
@@ -82,7 +78,8 @@ public class ShopTests
 	[Fact]
 	public void ShopRefusesWhatItsStateOrTheCargoDoesNotAllow()
 	{
-		Begin(1, 1, 199, 0, "fruit1:29;");
+		// a full cargo, so that the tree's apples are lost and it stays one fruit short of the suit
+		Begin(1, 1, 199, 0, "fruit1:29;fruit2:71;");
 		Game.Run("press PanelManager openSuit", "press suit2 buy");
 		AssertNotice("noFruit");
 		Assert.Equal(ITEMSTATE.LOCK, Shop.Instance.getItemState("suit2"));
@@ -161,8 +158,10 @@ public class ShopTests
 		Game.Run("press ufoitem_panel_license LevelUp");
 		Assert.Equal(1, license.Instance.Level);
 		Assert.True(license.Instance.body.activeSelf);
+		// the tree's apples add to the 10 fruit in the cargo meanwhile
+		int sold = Cargo.Instance.curLoaded("fruit1");
 		Cargo.Instance.Sell("fruit1");
-		Assert.Equal((ulong)(10 * 2 * float.Parse("" + DataBase.Instance.getRecord("fruit1")["exchangeRate"])), Cargo.Instance.Money);
+		Assert.Equal((ulong)(sold * 2 * float.Parse("" + DataBase.Instance.getRecord("fruit1")["exchangeRate"])), Cargo.Instance.Money);
 
 		Game.Run("press ufoitem_panel_timemachine LevelUp", "press ufoitem_panel_amplifier LevelUp", "press ufoitem_panel_vibraniumSensor LevelUp");
 		Assert.Equal(0uL, Cargo.Instance.Vibranium);
@@ -176,6 +175,9 @@ public class ShopTests
 		Game.Run("wait 50");
 		Assert.Equal(1f, Time.timeScale);
 
+		// the birds bring no more chests of their own, and the sensor lets go of the last one it found (15 s)
+		birdManager.Instance.StopAllCoroutines();
+		Game.Run("wait 15");
 		birdManager.Instance.StartCoroutine("goldchestAppearCallback", 30);
 		Game.Run("wait 9", "tap vibDetector", "wait 2");
 		Assert.Equal(TreeVisibleManager.Instance.height2y(30), Camera.main.transform.position.y, 1);
