@@ -133,7 +133,7 @@ public static partial class Scenes
 		Text cost = ui<Text>("fruit1", ui<RectTransform>("Text_EnoughFruit", canvas, 360f, 1050f));
 		cost.text = "10";
 		cost.gameObject.AddComponent<Text_EnoughFruit>();
-		Cage cage = add<Cage>("Cage", null, -2.2f, 0.8f);
+		Cage cage = add<Cage>("Cage", null, -2.2f, -1.1f);
 		cage.leftPos = new[] { obj("left", cage.transform, -0.5f, 0f).transform };
 		cage.RightPos = new[] { obj("right", cage.transform, 0.5f, 0f).transform };
 		SpriteRenderer animal = add<SpriteRenderer>("MoveInCage", cage.transform);
