@@ -105,7 +105,7 @@ public static class Commands
 		bool called = false;
 		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
 		{
-			MethodInfo m = method_(script.GetType(), method, arg == null ? 0 : 1);
+			MethodInfo m = Host.FindMethod(script.GetType(), method, arg == null ? 0 : 1);
 			if (m == null) continue;
 			called = true;
 			object[] args = arg == null ? null : new[] { convert(arg, m.GetParameters()[0].ParameterType) };
@@ -114,14 +114,6 @@ public static class Commands
 		}
 		if (!called) throw new MissingException("no method " + method + " on " + name);
 		Host.Frame();
-	}
-
-	static MethodInfo method_(Type type, string name, int parameters)
-	{
-		for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (m.Name == name && m.GetParameters().Length == parameters) return m;
-		return null;
 	}
 
 	static object convert(string arg, Type type)

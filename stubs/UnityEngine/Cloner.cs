@@ -58,7 +58,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(Fields))
 				{
 					if (f.Name == "children" && t == typeof(Transform) || f.Name == "_parent") continue;
-					if (IsSerialized(f)) f.SetValue(to, convert(f.GetValue(from), f.FieldType, map));
+					if (IsSerialized(f)) f.SetValue(to, convert(f.GetValue(from), map));
 				}
 		}
 
@@ -81,27 +81,27 @@ namespace UnityEngine
 			return t.IsValueType || t.IsSerializable;
 		}
 
-		static object convert(object v, Type type, Dictionary<Object, Object> map)
+		static object convert(object v, Dictionary<Object, Object> map)
 		{
 			if (v == null) return null;
 			if (v is Object o) { Object mapped; return map.TryGetValue(o, out mapped) ? mapped : o; }
 			if (v is Array a)
 			{
 				Array n = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-				for (int i = 0; i < a.Length; i++) n.SetValue(convert(a.GetValue(i), null, map), i);
+				for (int i = 0; i < a.Length; i++) n.SetValue(convert(a.GetValue(i), map), i);
 				return n;
 			}
 			if (v is IList list && v.GetType().IsGenericType)
 			{
 				IList n = (IList)Activator.CreateInstance(v.GetType());
-				foreach (object e in list) n.Add(convert(e, null, map));
+				foreach (object e in list) n.Add(convert(e, map));
 				return n;
 			}
 			if (v is string || v.GetType().IsValueType) return v;
 			object copy = Activator.CreateInstance(v.GetType(), true);
 			for (Type t = v.GetType(); t != null && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Fields))
-					if (!f.IsStatic) f.SetValue(copy, convert(f.GetValue(v), f.FieldType, map));
+					if (!f.IsStatic) f.SetValue(copy, convert(f.GetValue(v), map));
 			return copy;
 		}
 	}

@@ -91,7 +91,7 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray())
 			{
 				if (c.destroyed) continue;
-				MethodInfo m = Host.findMethod(c.GetType(), method, value == null ? 0 : 1) ?? Host.findMethod(c.GetType(), method, -1);
+				MethodInfo m = Host.FindMethod(c.GetType(), method, value == null ? 0 : 1) ?? Host.FindMethod(c.GetType(), method, -1);
 				if (m == null) continue;
 				received = true;
 				ParameterInfo[] ps = m.GetParameters();

@@ -161,7 +161,8 @@ namespace UnityEngine
 			PlayerPrefs.reload();
 		}
 
-		internal static MethodInfo findMethod(Type type, string name, int parameters)
+		// a method of the type or its bases, any visibility, with that many parameters (-1: any)
+		public static MethodInfo FindMethod(Type type, string name, int parameters)
 		{
 			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -171,7 +172,7 @@ namespace UnityEngine
 
 		internal static object call(Behaviour b, string method, params object[] args)
 		{
-			MethodInfo m = findMethod(b.GetType(), method, args.Length);
+			MethodInfo m = FindMethod(b.GetType(), method, args.Length);
 			if (m == null) return null;
 			try
 			{

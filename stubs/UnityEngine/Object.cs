@@ -136,7 +136,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string method, object value = null)
 		{
-			MethodInfo m = Host.findMethod(GetType(), method, value == null ? 0 : 1);
+			MethodInfo m = Host.FindMethod(GetType(), method, value == null ? 0 : 1);
 			if (m == null) { Debug.LogError("Coroutine '" + method + "' couldn't be started!"); return null; }
 			return Host.startCoroutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new object[] { value }), method);
 		}
