@@ -14,6 +14,7 @@ public static class Commands
 		line = line.Trim();
 		if (line.Length == 0 || line.StartsWith("#")) return true;
 		string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		Host.StartPending();
 		try
 		{
 			switch (w[0])

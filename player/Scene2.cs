@@ -18,13 +18,14 @@ public static partial class Scenes
 		float ground = 0.5f + 2 * TreeVisibleManager.YDif_Child - 0.3f;
 		cam.transform.position = new Vector3(0f, ground, -20f);
 		UIDraggableCamera drag = cam.AddComponent<UIDraggableCamera>();
+		cam.AddComponent<CameraScroll>();
 		drag.minY = ground;
 		drag.DreamPosy = 120f;
 		canvas = obj("Canvas").transform;
 		foreach (Type manager in new[] { typeof(Lang), typeof(DataBase), typeof(FruitRandomTable), typeof(Tree), typeof(ItemShop.Shop),
 			typeof(Cargo), typeof(QuestCenter), typeof(StoneState), typeof(DragonballState), typeof(license), typeof(TreeEffect),
 			typeof(SoundManager), typeof(ShareManager), typeof(PlaygamesLeaderManager), typeof(PlayTimeSave), typeof(AutoSave),
-			typeof(touchManager), typeof(ScreenManager), typeof(cheatKey), typeof(CompleteProject.Purchaser) })
+			typeof(touchManager), typeof(ScreenManager), typeof(cheatKey), typeof(ufoStuff), typeof(CompleteProject.Purchaser) })
 			obj(manager.Name).AddComponent(manager);
 		GameObject.Find("SoundManager").AddComponent<AudioSource>();
 		add<finger>("finger").power = 1f;
@@ -80,6 +81,7 @@ public static partial class Scenes
 		money.gameObject.AddComponent<TextPoint_Money>().anitext = ui<Text>("anitext", money.transform);
 		money.GetComponent<TextPoint_Money>().anitext.gameObject.AddComponent<Animator>();
 		ui<ui_signal>("ui_signal", canvas, 600f, 100f);
+		ui<ui_prefabFruit>("ui_prefabFruit", canvas, 600f, 160f).id = "fruit1";
 		add<signal>("signal", null, 2f, 0f);
 		Notice notice = ui<Notice>("Notice", canvas, 360f, 900f);
 		notice.panel = ui<RectTransform>("panel", notice.transform).gameObject;

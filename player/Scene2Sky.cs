@@ -29,6 +29,8 @@ public static partial class Scenes
 
 		// touching the aurora completes quest14 and shows the time to the next cloud wind
 		orora aurora = add<orora>("orora", null, 0f, 125f);
+		aurora.icon_cloud = obj("icon_cloud", aurora.transform);
+		aurora.icon_cloud.SetActive(false);
 		aurora.gameObject.AddComponent<Collider>().size = new Vector3(5f, 2f, 1f);
 		aurora.gameObject.AddComponent<eventTrigger_>().eventCallback = new EventDelegate((QuestCenter)existing(typeof(QuestCenter)), "SetOroraTouch");
 		aurora.gameObject.AddComponent<eventTrigger_>().eventCallback = new EventDelegate(panels, "openOrora");

@@ -68,6 +68,7 @@ public class CoreTests
 		int loaded = Cargo.Instance.curLoaded("fruit1");
 		Assert.True(loaded > 0);
 		Assert.Contains("signal/text: " + loaded + "%", Game.Run("show signal"));
+		Assert.Contains("ui_prefabFruit/label: " + loaded, Game.Run("show ui_prefabFruit"));
 		Cargo.Instance.LoadForce("fruit1", 100 - Cargo.Instance.curTotalLoaded());
 		Game.Run("wait 10");
 		Assert.Equal(100, Cargo.Instance.curTotalLoaded());
@@ -106,6 +107,9 @@ public class CoreTests
 	public void DeveloperKeysFillEmptyAndDeleteTheSave()
 	{
 		Game.Start();
+		Assert.Contains("level: Level:1", Game.Run("wait 1", "press PanelManager openPanelUFO", "key R", "show ufoitem_panel_birdcatcher"));
+		Assert.True(birdCatcher.Instance.body.activeInHierarchy);
+		Assert.Equal(0uL, Cargo.Instance.Vibranium);
 		Game.Run("press cheatKey Increase");
 		Assert.Equal(10000000000uL, Cargo.Instance.Money);
 		Assert.Equal(100000uL, Cargo.Instance.Vibranium);

@@ -22,23 +22,23 @@ public class EffectsTests
 	public void SoundOffMutesOnRestoresAndTheDreamZoneChangesTheMusic()
 	{
 		start();
-		SoundManager sound = SoundManager.Instance;
-		AudioSource effects = sound.GetComponent<AudioSource>();
+		Assert.Contains("sound suc", sell());
 		Game.Run("press PanelManager openSound", "press soundonoff SetSound false", "wait 1");
 		Assert.True(AudioCenter.isMute);
-		Assert.Equal(0f, sound.backgroundMusic.volume);
-		Assert.Equal(0f, effects.volume);
-		Game.Run("press soundonoff SetSound true", "wait 1");
+		Assert.DoesNotContain("sound", sell());
+		Game.Run("press PanelManager openSound", "press soundonoff SetSound true", "wait 1");
 		Assert.False(AudioCenter.isMute);
-		Assert.Equal(1f, sound.backgroundMusic.volume);
-		Assert.Equal(1f, effects.volume);
+		Assert.Contains("sound suc", sell());
 		Tree.Instance.init(135, 1, -1f);
-		Game.Run("press MoveButton setPositionTreeTop", "wait 1");
-		Assert.Equal("dream", sound.backgroundMusic.clip.name);
-		Game.Run("press MoveButton setPositionGround", "wait 1");
-		Assert.Equal("earth", sound.backgroundMusic.clip.name);
-		Game.Run("tap fruitplanet1", "wait 1");
-		Assert.Equal("click", effects.played[effects.played.Count - 1].name);
+		Assert.Contains("sound dream", Game.Run("press MoveButton setPositionTreeTop", "wait 1"));
+		Assert.Contains("sound earth", Game.Run("press MoveButton setPositionGround", "wait 1"));
+		Assert.Contains("sound click", Game.Run("tap fruitplanet1", "wait 1"));
+	}
+
+	static string sell()
+	{
+		Cargo.Instance.LoadForce("fruit1", 1);
+		return Game.Run("press PanelManager openCargo", "press panel_cargo/fruit1 Sell");
 	}
 
 	[Fact]
@@ -129,11 +129,10 @@ public class EffectsTests
 		Assert.Equal(0f, FruitPlanetManager.Instance.getFruitMakeSpeed("fruitplanet1"));
 		Assert.Equal(QuestCenter.qState.none, QuestCenter.Instance.getState("quest29"));
 		Cargo.Instance.increaseMoney(150000000);
-		Game.Run("press penel_fruitPlanet LevelUp");
+		Assert.Contains("sound suc", Game.Run("press penel_fruitPlanet LevelUp"));
 		Assert.Equal(50000000ul, Cargo.Instance.Money);
 		Assert.Equal(0.5f, FruitPlanetManager.Instance.getFruitMakeSpeed("fruitplanet1"));
 		Assert.Equal(QuestCenter.qState.complete, QuestCenter.Instance.getState("quest29"));
-		Assert.Equal("suc", SoundManager.Instance.GetComponent<AudioSource>().played.FindLast(c => c.name == "suc").name);
 		int fruit = Cargo.Instance.curLoaded("fruit17");
 		Game.Run("wait 30");
 		Assert.InRange(Cargo.Instance.curLoaded("fruit17") - fruit, 14, 15);

@@ -137,6 +137,7 @@ public class SkyTests
 		Tree.Instance.init(25, 1, 10000f);
 		// as a save that had its last wind at 100 s loads it (clear of the autosave notices at 340 and 670 s)
 		orora.Instance.init(100f);
+		Assert.False(orora.Instance.icon_cloud.activeSelf);
 		Game.Run("wait 300", "tap orora");
 		Assert.Equal(QuestCenter.qState.complete, QuestCenter.Instance.getState("quest14"));
 		Assert.Contains("panel_orora/text: 199sec", Game.Run("show panel_orora"));
@@ -144,8 +145,10 @@ public class SkyTests
 		Assert.Equal("The cloud wind comes in 1 minute!", notice());
 		Game.Run("wait 60");
 		Assert.Equal("The cloud wind is blowing! Clouds everywhere!", notice());
+		Assert.True(orora.Instance.icon_cloud.activeSelf);
 		Game.Run("wait 30");
 		Assert.Equal("The cloud wind has ended.", notice());
+		Assert.False(orora.Instance.icon_cloud.activeSelf);
 		Assert.Equal(369, (int)orora.Instance.getRemainTime());
 	}
 

@@ -33,4 +33,20 @@ public class StartTests
 		Game.Run("press mainscreen gamestart", "wait 1");
 		Assert.Equal(2, Application.loadedLevel);
 	}
+
+	[Fact]
+	public void ACommandRightAfterTheSceneChangeFindsEveryStartDone()
+	{
+		string save = Game.Start(0);
+		PlayerPrefs.SetInt("TreeHeight", 25);
+		PlayerPrefs.Save();
+		Game.Start(0, save);
+		System.IO.StringWriter errors = new System.IO.StringWriter();
+		System.IO.TextWriter was = System.Console.Error;
+		System.Console.SetError(errors);
+		try { Game.Run("press mainscreen gamestart", "press PanelManager openWormRank true"); }
+		finally { System.Console.SetError(was); }
+		Assert.Equal("", errors.ToString());
+		Assert.True(Commands.Find("penel_wormrace").activeInHierarchy);
+	}
 }

@@ -1,8 +1,7 @@
-// Stand-in for the AudioCenter plug-in (native Android sound): hands out sound ids and remembers the last sound played; no audio.
+// Stand-in for the AudioCenter plug-in (native Android sound): hands out sound ids and prints each sound that would be heard; no audio.
 public static class AudioCenter
 {
 	static int loaded;
-	public static int lastPlayedSound;
 	public static bool isMute;
 
 	public static int loadSound(string path)
@@ -14,7 +13,7 @@ public static class AudioCenter
 	public static void playSound(int id, float volume = 1f)
 	{
 		if (!isMute)
-			lastPlayedSound = id;
+			UnityEngine.Debug.Log("AudioCenter sound " + id);
 	}
 
 	// val is "sound on", as soundonoff passes the same value to SoundManager.mute.

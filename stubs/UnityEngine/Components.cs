@@ -1,4 +1,4 @@
-// Stand-in for Unity's state-holding components and assets (Animator, renderers, ParticleSystem, TextMesh, AudioSource, Sprite, AudioClip, Texture2D, Material) and attributes: they keep their values; no rendering, no sound, no animation clips.
+// Stand-in for Unity's state-holding components and assets (Animator, renderers, ParticleSystem, TextMesh, AudioSource, Sprite, AudioClip, Texture2D, Material) and attributes: they keep their values; no rendering, no animation clips; a sound prints its clip's name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -158,13 +158,12 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		public bool isPlaying;
-		// Every clip started, in order.
-		public List<AudioClip> played = new List<AudioClip>();
 
+		// Prints the clip that would be heard; nothing at volume 0.
 		public void Play()
 		{
 			isPlaying = true;
-			played.Add(clip);
+			if (volume > 0f) Debug.Log("sound " + clip.name);
 		}
 
 		public void Pause()
@@ -179,7 +178,7 @@ namespace UnityEngine
 
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
 		{
-			played.Add(clip);
+			if (volume > 0f) Debug.Log("sound " + clip.name);
 		}
 	}
 

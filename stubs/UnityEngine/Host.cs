@@ -61,13 +61,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup += FrameTime;
 			Input.beginFrame();
 			foreach (Coroutine c in coroutines) if (c.waiting == c) c.waiting = null;
-			// what a Start creates starts in the same frame, before any Update
-			for (bool more = true; more; )
-			{
-				more = false;
-				foreach (Component c in components.ToArray())
-					if (c is Behaviour b && b.awoken && !b.started && b.isActiveAndEnabled) { b.started = more = true; call(b, "Start"); }
-			}
+			StartPending();
 			sendTouch();
 			each("Update");
 			foreach (Invocation i in invokes.ToArray())
@@ -86,6 +80,18 @@ namespace UnityEngine
 				if (d.Value <= Time.time) { doomed.Remove(d); destroyNow(d.Key); }
 			PlayerPrefs.flush();
 			if (pendingLevel >= 0) LoadLevel(pendingLevel);
+		}
+
+		// runs every Start still due, as Unity does before a new scene takes input;
+		// what a Start creates starts in the same frame, before any Update
+		public static void StartPending()
+		{
+			for (bool more = true; more; )
+			{
+				more = false;
+				foreach (Component c in components.ToArray())
+					if (c is Behaviour b && b.awoken && !b.started && b.isActiveAndEnabled) { b.started = more = true; call(b, "Start"); }
+			}
 		}
 
 		static void each(string method)
