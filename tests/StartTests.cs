@@ -16,20 +16,24 @@ public class StartTests
 		Assert.Equal(1, Tree.Instance.CurHeight);
 	}
 
+	// the title again, on a save whose tree is 25 km high
+	static void startSavedAt25(string save)
+	{
+		PlayerPrefs.SetInt("TreeHeight", 25);
+		PlayerPrefs.Save();
+		Game.Start(0, save);
+	}
+
 	[Fact]
 	public void SavedGameShowsItsHeightAndSkipsTheOpeningUntilCleared()
 	{
 		string save = Game.Start(0);
-		PlayerPrefs.SetInt("TreeHeight", 25);
-		PlayerPrefs.Save();
-		Game.Start(0, save);
+		startSavedAt25(save);
 		Assert.Contains("mainscreen/text: 25km", Game.Run("show mainscreen"));
 		Game.Run("press mainscreen clearData");
 		Assert.Contains("mainscreen/text: Touch to start", Game.Run("show mainscreen"));
 		Assert.False(PlayerPrefs.HasKey("TreeHeight"));
-		PlayerPrefs.SetInt("TreeHeight", 25);
-		PlayerPrefs.Save();
-		Game.Start(0, save);
+		startSavedAt25(save);
 		Game.Run("press mainscreen gamestart", "wait 1");
 		Assert.Equal(2, Application.loadedLevel);
 	}
@@ -38,9 +42,7 @@ public class StartTests
 	public void ACommandRightAfterTheSceneChangeFindsEveryStartDone()
 	{
 		string save = Game.Start(0);
-		PlayerPrefs.SetInt("TreeHeight", 25);
-		PlayerPrefs.Save();
-		Game.Start(0, save);
+		startSavedAt25(save);
 		System.IO.StringWriter errors = new System.IO.StringWriter();
 		System.IO.TextWriter was = System.Console.Error;
 		System.Console.SetError(errors);
