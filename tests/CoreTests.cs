@@ -142,12 +142,7 @@ public class NoticeTests
 
 	static string play(string save, params string[] lines)
 	{
-		System.IO.StringWriter errors = new System.IO.StringWriter();
-		System.IO.TextWriter was = System.Console.Error;
-		System.Console.SetError(errors);
-		try { Game.Start(2, save); Game.Run(lines); }
-		finally { System.Console.SetError(was); }
-		return errors.ToString();
+		return Game.Errors(() => { Game.Start(2, save); Game.Run(lines); });
 	}
 
 	[Fact]

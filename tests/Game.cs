@@ -21,6 +21,17 @@ public static class Game
 		return save;
 	}
 
+	// what the game printed on standard error while it played
+	public static string Errors(Action play)
+	{
+		StringWriter errors = new StringWriter();
+		TextWriter was = Console.Error;
+		Console.SetError(errors);
+		try { play(); }
+		finally { Console.SetError(was); }
+		return errors.ToString();
+	}
+
 	public static string Run(params string[] lines)
 	{
 		StringWriter output = new StringWriter();

@@ -43,12 +43,7 @@ public class StartTests
 	{
 		string save = Game.Start(0);
 		startSavedAt25(save);
-		System.IO.StringWriter errors = new System.IO.StringWriter();
-		System.IO.TextWriter was = System.Console.Error;
-		System.Console.SetError(errors);
-		try { Game.Run("press mainscreen gamestart", "press PanelManager openWormRank true"); }
-		finally { System.Console.SetError(was); }
-		Assert.Equal("", errors.ToString());
+		Assert.Equal("", Game.Errors(() => Game.Run("press mainscreen gamestart", "press PanelManager openWormRank true")));
 		Assert.True(Commands.Find("penel_wormrace").activeInHierarchy);
 	}
 }
