@@ -10,7 +10,8 @@ public class DragThresholdUtil : MonoBehaviour
     void Start()
     {
         // For example, 0.5 cm at 326 dpi is 0.5 * 326 / 2.54 = 64 pixels. An unknown dpi reports
-        // 0, which gives a threshold of 0.
-        EventSystem.current.pixelDragThreshold = (int)(dragThresholdCM * Screen.dpi / inchToCm);
+        // 0, which keeps the EventSystem's own threshold.
+        if (Screen.dpi > 0)
+            EventSystem.current.pixelDragThreshold = (int)(dragThresholdCM * Screen.dpi / inchToCm);
     }
 }

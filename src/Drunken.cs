@@ -78,8 +78,8 @@ public class Drunken : Singleton<Drunken>
 
     /// <summary>
     /// Shows the first bottlecount bottles and drops one each second. At zero it triggers a
-    /// delivery, waits 2 s and refills. With 3 bottles, a cycle shows none, 2, 1, then none with a
-    /// new delivery.
+    /// delivery, waits 2 s and refills. With 3 bottles, a cycle shows 3, 2, 1, then none with a new
+    /// delivery.
     /// </summary>
     IEnumerator bottleAni()
     {
@@ -100,6 +100,7 @@ public class Drunken : Singleton<Drunken>
                 truck.GetComponent<Animator>().SetTrigger("delivery");
                 yield return new WaitForSeconds(2f);
                 bottlecount = bottle.Length;
+                continue;
             }
             yield return new WaitForSeconds(1f);
             bottlecount--;

@@ -8,7 +8,7 @@ using ItemShop;
 public class FileManager : Singleton<FileManager> {
 	void Start() {
 		Singleton<Tree>.Instance.init(PlayerPrefs.GetInt("TreeHeight", 1), PlayerPrefs.GetInt("TreeLevel", 1), PlayerPrefs.GetFloat("TreeHP", -1f));
-		Singleton<Shop>.Instance.init(getTable("ItemStates", typeof(ITEMSTATE)) ?? new Hashtable());
+		Singleton<Shop>.Instance.init(getTable("ItemStates", typeof(ITEMSTATE)));
 		Singleton<Cargo>.Instance.Init(Singleton<Shop>.Instance.getCurUseCargo(), ulong.Parse(PlayerPrefs.GetString("Money", "0")), ulong.Parse(PlayerPrefs.GetString("Vibranium", "0")), getTable("Fruits", typeof(int)) ?? new Hashtable());
 		Singleton<QuestCenter>.Instance.init(getTable("QuestStates", typeof(QuestCenter.qState)));
 		Singleton<StoneState>.Instance.init(getTable("StoneStates", typeof(stoneState.STONESTATE)));

@@ -69,7 +69,7 @@ public class King : Singleton<King> {
 
 		for (int i = 0; i < curRatNumber; i++) {
 			Rat[i].SetActive(true);
-			Rat[i].SetActive(false);
+			RatOnSpace[i].SetActive(false);
 		}
 
 

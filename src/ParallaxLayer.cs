@@ -8,7 +8,7 @@ public class ParallaxLayer : MonoBehaviour
     float beforey;
     void Start()
     {
-      
+        beforey = Camera.main.transform.localPosition.y;
     }
 
     // Update is called once per frame

@@ -14,6 +14,7 @@ public class ParallaxLayer2 : MonoBehaviour
     {
         cameraDetactStartPos = transform.position.y - Singleton<ScreenManager>.Instance.ScreenSizeToWorldSizeLeftTop().y * 0.7f;
         initpos = transform.localPosition;
+        beforey = Camera.main.transform.localPosition.y;
     }
 
     // Update is called once per frame

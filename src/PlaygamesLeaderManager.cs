@@ -39,7 +39,7 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
             result(success);
             if (!success)
             {
-                Debug.Log("str");
+                Debug.Log(str);
                 Singleton<panel_dialog>.Instance.open( str,null);
             }
         });
@@ -66,6 +66,7 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
                 if (data.Scores.Length == 0)
                 {
                     callback(new List<rankformat>(), null);
+                    return;
                 }
 
                 // 유저 패킷 
@@ -82,7 +83,7 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
                     List<rankformat> list = new List<rankformat>();
                     foreach (var e in data.Scores)
                     {
-                        list.Add(new rankformat(FindUser(profile, e.userID).userName, e.value, e.rank));
+                        list.Add(new rankformat(FindUser(profile, e.userID)?.userName, e.value, e.rank));
                     }
                     rankformat me = new rankformat(Social.localUser.userName, data.PlayerScore.value, data.PlayerScore.rank);
                     callback(list, me);
@@ -108,6 +109,7 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
                 if (data.Scores.Length == 0)
                 {
                     today(new List<rankformat>(), null);
+                    return;
                 }
 
                 // 유저 패킷 
@@ -124,7 +126,7 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
                     List<rankformat> list = new List<rankformat>();
                     foreach (var e in data.Scores)
                     {
-                        list.Add(new rankformat(FindUser(profile, e.userID).userName, e.value, e.rank));
+                        list.Add(new rankformat(FindUser(profile, e.userID)?.userName, e.value, e.rank));
                     }
                     rankformat me = new rankformat(Social.localUser.userName, data.PlayerScore.value, data.PlayerScore.rank);
                     today(list, me);
@@ -149,6 +151,7 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
                 if (data.Scores.Length == 0)
                 {
                     total(new List<rankformat>(), null);
+                    return;
                 }
 
                 // 유저 패킷 
@@ -166,7 +169,7 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
                     List<rankformat> list = new List<rankformat>();
                     foreach (var e in data.Scores)
                     {
-                        list.Add(new rankformat(FindUser(profile, e.userID).userName, e.value, e.rank));
+                        list.Add(new rankformat(FindUser(profile, e.userID)?.userName, e.value, e.rank));
                     }
                     rankformat me = new rankformat(Social.localUser.userName, data.PlayerScore.value, data.PlayerScore.rank);
                     total(list, me);

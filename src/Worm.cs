@@ -268,7 +268,7 @@ public class Worm : MonoBehaviour {
         
         args.Add("time", 0.6f);
         args.Add("position", transform.position + new Vector3(0, amount, 0));
-        args.Add("easytype", iTween.EaseType.easeInOutCubic);
+        args.Add("easetype", iTween.EaseType.easeInOutCubic);
         args.Add("oncomplete", "jumpComplete");
         
         iTween.MoveTo(gameObject, args);

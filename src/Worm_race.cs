@@ -235,7 +235,7 @@ public class Worm_race : MonoBehaviour
 
         hash.Add("time", 0.6f);
         hash.Add("position", transform.position + new Vector3(0, amount, 0));
-        hash.Add("easytype", iTween.EaseType.easeInOutCubic);
+        hash.Add("easetype", iTween.EaseType.easeInOutCubic);
         hash.Add("oncomplete", "jumpComplete");
 
         iTween.MoveTo(this.gameObject, hash);

@@ -179,7 +179,7 @@ public class bird : MonoBehaviour
     {
 
         transform.localScale = new Vector3(1, 1, 1);
-        Singleton<birdCatcher>.Instance.increaseMoney((int)money);
+        Singleton<birdCatcher>.Instance.increaseMoney((int)System.Math.Min(money, (ulong)int.MaxValue));
 
 
         Singleton<birdManager>.Instance.returnBird(gameObject);

@@ -201,6 +201,8 @@ public class birdManager : Singleton<birdManager>
 
     IEnumerator goldchestAppearCallback(object height)
     {
+        // An empty pool places no bird, and then there is no chest to tell of.
+        if (!bird_OnField.Exists(b => b.height == (int)height && b.isVibraniumBird())) yield break;
         yield return new WaitForSeconds(8);
         foreach (callback.callbackInt callback in goldChestCallback)
         {

@@ -36,7 +36,7 @@ public class blackhall : MonoBehaviour
 			Singleton<Notice>.Instance.Msg_Red (Singleton<Lang>.Instance.getString ("noFruit"));
 			return;
 		}
-		int giveCount = Mathf.Clamp (count, 1, (int)Singleton<finger>.Instance.getFingerPower());
+		int giveCount = Mathf.Clamp (Mathf.Min (count, remainHp), 1, (int)Singleton<finger>.Instance.getFingerPower());
         Singleton<blackhallManager>.Instance.EffectFruit(needfruitid, transform.position);
         Singleton<finger>.Instance.effet();
 		Singleton<Cargo>.Instance.UnLoad (needfruitid ,giveCount);

@@ -18,8 +18,8 @@ public class butterfly_unit : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		StartCoroutine ("hit");
 		transform.position = new Vector3 (0, ypos , transform.position.z-10);
+		StartCoroutine ("hit");
 	}
 	
 	IEnumerator hit()

@@ -36,9 +36,9 @@ public class cloudMachine : Singleton<cloudMachine>
         this.level = level;
         this.remainTime = remainTime;
 
-        if (remainTime > delay)
+        if (this.remainTime > delay)
         {
-            remainTime = delay;
+            this.remainTime = delay;
         }
 
         if (this.level == 0)

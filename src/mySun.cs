@@ -90,7 +90,7 @@ public class mySun : Singleton<mySun> {
 	public bool LevelUp()
 	{
 		float ramin= Singleton<PlayTimeSave>.Instance.playtime - lastEvolutionTime;
-		if(ramin < getMaxEevolutionTime(level)) return false;
+		if(ramin < getMaxEevolutionTime(level) || level >= maxlevel) return false;
 		level++;
 		lastEvolutionTime = Singleton<PlayTimeSave>.Instance.playtime;
 		Invoke("setScaleAnimation",0.35f);

@@ -11,7 +11,7 @@ public class mySun_Panel : MonoBehaviour {
 		System.TimeSpan t = System.TimeSpan.FromSeconds(r);
 		string answer = string.Format("{0:D2}" + Singleton<Lang>.Instance.getString("hour")+":{1:D2}"+Singleton<Lang>.Instance.getString("minute") + ":{2:D2}" 
 							+Singleton<Lang>.Instance.getString("seconds"),
-				t.Hours,
+				(int)t.TotalHours,
 				t.Minutes,
 				t.Seconds);
 		label_remainTime.text = answer;	

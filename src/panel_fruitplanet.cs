@@ -6,6 +6,11 @@ public class panel_fruitplanet : MonoBehaviour {
 	public Image img_fruit;
 	public Image img_planet;
 	private string id;
+	private Color color_cost;
+	void Awake()
+	{
+		color_cost = text_cost.color;
+	}
 	public void openPanel(string id)
 	{
         this.gameObject.SetActive(true);
@@ -20,6 +25,7 @@ public class panel_fruitplanet : MonoBehaviour {
 			text_cost.text = "MAX";
 			text_cost.color = Color.gray;
 		}
+		else text_cost.color = color_cost;
 	}
 	public void LevelUp()
 	{

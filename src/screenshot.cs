@@ -34,6 +34,7 @@ public class screenshot : MonoBehaviour {
 	{
 		yield return new WaitForEndOfFrame ();
 
+		if (ss != null) { Destroy (img.sprite); Destroy (ss); }
 		ss = new Texture2D (Screen.width,Screen.height, TextureFormat.RGB24,false);
 		ss.ReadPixels (new Rect (0, 0, Screen.width, Screen.height), 0, 0);
 		ss.Apply ();

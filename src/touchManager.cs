@@ -64,9 +64,8 @@ public class touchManager : Singleton<touchManager>
 	private void OnMouseClick()
 	{
 		this.audioplay();
-		// A callback that adds or removes a listener changes the list mid-loop, which makes the
-		// enumerator throw.
-		foreach (callback.callbackVoid current in this.callbackList)
+		// A copy, so a callback may add or remove a listener.
+		foreach (callback.callbackVoid current in this.callbackList.ToArray())
 		{
 			current();
 		}

@@ -79,14 +79,14 @@ public class tree6 : TreeChild
             if (height % 2 == 1)
             {
                 lefttree.transform.localPosition = new Vector3(lefttree.transform.localPosition.x, lefttree.transform.localPosition.y, -0.5f);
-                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, lefttree.transform.localPosition.y, 1f);
+                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, righttree.transform.localPosition.y, 1f);
                 lefttree2.SetActive(true);
                 righttree2.SetActive(false);
             }
             else
             {
                 lefttree.transform.localPosition = new Vector3(lefttree.transform.localPosition.x, lefttree.transform.localPosition.y, 1f);
-                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, lefttree.transform.localPosition.y, -0.5f);
+                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, righttree.transform.localPosition.y, -0.5f);
                 lefttree2.SetActive(false);
                 righttree2.SetActive(true);
             }

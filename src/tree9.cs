@@ -66,12 +66,12 @@ public class tree9 : TreeChild
             if (height % 2 == 1)
             {
                 lefttree.transform.localPosition = new Vector3(lefttree.transform.localPosition.x, lefttree.transform.localPosition.y, -0.5f);
-                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, lefttree.transform.localPosition.y, 1f);
+                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, righttree.transform.localPosition.y, 1f);
             }
             else
             {
                 lefttree.transform.localPosition = new Vector3(lefttree.transform.localPosition.x, lefttree.transform.localPosition.y, 1f);
-                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, lefttree.transform.localPosition.y, -0.5f);
+                righttree.transform.localPosition = new Vector3(righttree.transform.localPosition.x, righttree.transform.localPosition.y, -0.5f);
             }
             before = height;
         }

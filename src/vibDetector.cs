@@ -83,7 +83,7 @@ public class vibDetector : Singleton<vibDetector> {
         
         body.SetActive(true);
         slider.gameObject.SetActive(true);
-        remainTime = 3;
+        remainTime = delay;
     }
 
     

@@ -120,6 +120,11 @@ public class MiniGameTests
 	{
 		start(25);
 		Assert.NotNull(race());
+		// empty boards answer once each
+		int answers = 0;
+		PlaygamesLeaderManager.Instance.readData_worm((list, me) => answers++, (list, me) => answers++);
+		PlaygamesLeaderManager.Instance.readData_Tree((list, me) => answers++);
+		Assert.Equal(3, answers);
 		holds(26, "0.2");
 		Assert.Equal(26, WormRaceManager.Instance.highScore);
 		string ranks = Game.Run("show penel_wormrace");

@@ -30,6 +30,7 @@ public class ShopTests
 	public void SuitIsUnlockedBoughtAndEquipped()
 	{
 		Begin(1, 1, 1000, 0, "fruit1:40;");
+		Assert.Equal(ITEMSTATE.USE, Shop.Instance.getItemState("suit1"));
 		Game.Run("press PanelManager openSuit", "press suit2 unlock");
 		Assert.Equal(800uL, Cargo.Instance.Money);
 		Assert.Equal(ITEMSTATE.UNLOCK, Shop.Instance.getItemState("suit2"));
@@ -175,9 +176,11 @@ public class ShopTests
 		Game.Run("wait 50");
 		Assert.Equal(1f, Time.timeScale);
 
-		// the birds bring no more chests of their own, and the sensor lets go of the last one it found (15 s)
+		// the birds bring no more chests of their own, and the sensor lets go of the last one it found (15 s);
+		// then a bird brings a gold chest to 30 km, as the birds' loop places one
 		birdManager.Instance.StopAllCoroutines();
 		Game.Run("wait 15");
+		Host.FindMethod(typeof(birdManager), "setbird_vibranium", 3).Invoke(birdManager.Instance, new object[] { "bird2", 30, 2 });
 		birdManager.Instance.StartCoroutine("goldchestAppearCallback", 30);
 		Game.Run("wait 9", "tap vibDetector", "wait 2");
 		Assert.Equal(TreeVisibleManager.Instance.height2y(30), Camera.main.transform.position.y, 1);

@@ -99,6 +99,15 @@ public class SkyTests
 		Game.Run("wait 120");
 		Assert.Equal(500000, birdCatcher.Instance.money);
 		Assert.True(birdCatcher.Instance.ani.GetBool("full"));
+
+		// a bird carrying more coins than an int holds fills it too
+		Game.Run("press birdcatcher_panel getMoney");
+		for (int t = 0; t < 120 && birdCatcher.Instance.money == 0; t++)
+		{
+			foreach (bird b in UnityEngine.Object.FindObjectsOfType<bird>()) if (b.money > 0) b.money = 3000000000uL;
+			Game.Run("wait 1");
+		}
+		Assert.Equal(500000, birdCatcher.Instance.money);
 	}
 
 	[Fact]

@@ -69,7 +69,7 @@ public class StoryTests
 	[Fact]
 	public void KingsTwoRatsGiveHisGemAndThePrincePaysForIt()
 	{
-		start();
+		string save = start();
 		Game.Run("tap rat1");
 		Assert.Equal(0, King.Instance.curRatNumber);
 		meetPrince();
@@ -79,6 +79,11 @@ public class StoryTests
 		Game.Run("tap rat1");
 		Assert.Contains("You found a rat!", Game.Run("show panel_dialog"));
 		Assert.False(Commands.Find("rat1").activeSelf);
+		// a saved rat stays found: gone from space, its icon by the King
+		Game.Run("press FileManager Save");
+		start(save);
+		Assert.False(Commands.Find("rat1").activeSelf);
+		Assert.True(Commands.Find("King/Rat1").activeSelf);
 		Game.Run("tap rat2", "wait 1");
 		Assert.Equal(King.State.aftercomplete, King.Instance.curstate);
 		Assert.False(King.Instance.gem.activeSelf);
@@ -112,13 +117,13 @@ public class StoryTests
 		Assert.Equal(300, Cargo.Instance.curLoaded("fruit12"));
 		Assert.Contains("text_remain: 100", Game.Run("show blackhole1"));
 		Game.Run("tap blackhole1", "wait 1");
-		Assert.Equal(100, Cargo.Instance.curLoaded("fruit12"));
+		Assert.Equal(200, Cargo.Instance.curLoaded("fruit12"));
 		Assert.True(Commands.Find("blackhole1").GetComponent<Animator>().GetBool("explode"));
 		Assert.Equal(BussinessMan.State.aftercomplete, BussinessMan.Instance.curstate);
 		page("BussinessMan/conv_complete", 3);
 		Assert.True(BussinessMan.Instance.gem.activeSelf);
 		Game.Run("tap blackhole1");
-		Assert.Equal(100, Cargo.Instance.curLoaded("fruit12"));
+		Assert.Equal(200, Cargo.Instance.curLoaded("fruit12"));
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ namespace ItemShop
 		
 		public void init(Hashtable iteamstates)
 		{	//아이템의 상태정보를 불러옴
-			if(itemStates != null)
+			if(iteamstates != null)
 			{
 				itemStates = iteamstates;
 			}
@@ -19,19 +19,19 @@ namespace ItemShop
 			{
 				itemStates = new Hashtable ();
 			}
-			if(!iteamstates.Contains("cargo1"))
+			if(!itemStates.Contains("cargo1"))
 			{
 				itemStates["cargo1"] = ITEMSTATE.USE;
 			}
-			if(!iteamstates.Contains("suit1"))
+			if(!itemStates.Contains("suit1"))
 			{
 				itemStates["suit1"] = ITEMSTATE.USE;
 			}
-			if(!iteamstates.Contains("pump1"))
+			if(!itemStates.Contains("pump1"))
 			{
 				itemStates["pump1"] = ITEMSTATE.USE;
 			}
-			if(!iteamstates.Contains("nozzle1"))
+			if(!itemStates.Contains("nozzle1"))
 			{
 				itemStates["nozzle1"] = ITEMSTATE.USE;
 			}
@@ -50,7 +50,7 @@ namespace ItemShop
 					itemStates.Add("tree"+Tree.Instance.CurLevel,ITEMSTATE.USE);
 			}else
 			{
-				if(!iteamstates.Contains("tree9"))
+				if(!itemStates.Contains("tree9"))
 				{
 					if(itemStates.ContainsKey("tree9"))
 						itemStates["tree9"] = ITEMSTATE.USE;
