@@ -11,7 +11,7 @@ namespace ItemShop
 		
 		public void init(Hashtable iteamstates)
 		{	//아이템의 상태정보를 불러옴
-			if(iteamstates != null)
+			if(itemStates != null)
 			{
 				itemStates = iteamstates;
 			}
