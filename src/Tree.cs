@@ -557,7 +557,7 @@ public class Tree : Singleton<Tree>
 			curHp = (float)this.getTreeHP(1);
 		}
 		this.curLevel.value = (ulong)curLevel;
-		this.curHp = (double)curHp;
+		this.curHp = curHp;
 		this.curHeight.value = (ulong)curHeight;
 		// maxHp is recomputed from height, not loaded, so changes to the table apply on the next
 		// load.
@@ -565,41 +565,41 @@ public class Tree : Singleton<Tree>
 		Singleton<TreeVisibleManager>.Instance.init();
 	}
 
-	public double getTreeHP(int depth)
+	public double getTreeHP(int height)
 	{
 		double result = 0.0;
 		// Bands scale the raw entry: 51-60 by 0.5, 61-80 by 0.05, 81-200 by 0.01, 201-300 by 0.1,
 		// 301-400 by 1. The long constants are float 0.05, 0.01 and 0.1 widened to double. Height
 		// 100 gives TABLE_HP[100] * 0.01.
-		if (depth <= 50)
+		if (height <= 50)
 		{
-			result = this.TABLE_HP[depth];
+			result = this.TABLE_HP[height];
 		}
-		else if (depth > 50 && depth <= 60)
+		else if (height > 50 && height <= 60)
 		{
-			result = this.TABLE_HP[depth] * 0.5;
+			result = this.TABLE_HP[height] * 0.5;
 		}
-		else if (depth > 60 && depth <= 80)
+		else if (height > 60 && height <= 80)
 		{
-			result = this.TABLE_HP[depth] * 0.0500000007450580596;
+			result = this.TABLE_HP[height] * 0.0500000007450580596;
 		}
-		else if (depth > 80 && depth <= 200)
+		else if (height > 80 && height <= 200)
 		{
-			result = this.TABLE_HP[depth] * 0.00999999977648258;
+			result = this.TABLE_HP[height] * 0.00999999977648258;
 		}
-		else if (depth > 200 && depth <= 300)
+		else if (height > 200 && height <= 300)
 		{
-			result = this.TABLE_HP[depth] * 0.100000001490116119;
+			result = this.TABLE_HP[height] * 0.100000001490116119;
 		}
-		else if (depth > 300 && depth <= 400)
+		else if (height > 300 && height <= 400)
 		{
-			result = this.TABLE_HP[depth];
+			result = this.TABLE_HP[height];
 		}
 		else
 		{
 			// Above 400, a fixed entry is used plus 10000 per km past 500. Height 510 gives
 			// TABLE_HP[491] * 0.01 + 100000.
-			result = this.TABLE_HP[491] * 0.00999999977648258 + (double)(10000 * (depth - 500));
+			result = this.TABLE_HP[491] * 0.00999999977648258 + 10000 * (height - 500);
 		}
 		return result;
 	}
@@ -608,13 +608,9 @@ public class Tree : Singleton<Tree>
 	{
 		// Level is separate from height; listeners get the new level.
 		this.curLevel += 1uL;
-		using (List<callback.callbackInt>.Enumerator enumerator = this.List_Callback_OnLevelUp.GetEnumerator())
+		foreach (callback.callbackInt current in this.List_Callback_OnLevelUp)
 		{
-			while (enumerator.MoveNext())
-			{
-				callback.callbackInt current = enumerator.Current;
-				current(this.CurLevel);
-			}
+			current(this.CurLevel);
 		}
 	}
 
@@ -653,14 +649,13 @@ public class Tree : Singleton<Tree>
 	public void hitted()
 	{
 		// At or above getTreeLimit every hit and heal is ignored, so the tree stops growing.
-		if (this.curHeight.value >= (ulong)((long)this.getTreeLimit()))
+		if (this.curHeight.value >= (ulong)this.getTreeLimit())
 		{
 			return;
 		}
 		// This overload always deals 1 damage, is not added to plusAmount and shows no 10 km
 		// notice.
-		float num = 1f;
-		this.curHp -= (double)num;
+		this.curHp -= 1.0;
 		// Damage past zero is dropped, so one hit grows at most one km. HP 3 hit for 10 gives
 		// height +1 and a full HP bar.
 		if (this.curHp <= 0.0)
@@ -668,13 +663,9 @@ public class Tree : Singleton<Tree>
 			this.curHeight += 1uL;
 			this.maxHp = this.getTreeHP((int)this.curHeight.value);
 			this.curHp = this.maxHp;
-			using (List<callback.callbackInt>.Enumerator enumerator = this.List_Callback_OnGrowUp.GetEnumerator())
+			foreach (callback.callbackInt current in this.List_Callback_OnGrowUp)
 			{
-				while (enumerator.MoveNext())
-				{
-					callback.callbackInt current = enumerator.Current;
-					current((int)this.curHeight.value);
-				}
+				current((int)this.curHeight.value);
 			}
 			// Here the animation runs after the grow callbacks; the float overloads run it before
 			// them.
@@ -728,11 +719,11 @@ public class Tree : Singleton<Tree>
 	/// </summary>
 	public void minushit(float amount)
 	{
-		if (this.curHeight.value >= (ulong)((long)this.getTreeLimit()))
+		if (this.curHeight.value >= (ulong)this.getTreeLimit())
 		{
 			return;
 		}
-		this.curHp += (double)amount;
+		this.curHp += amount;
 		this.minusAmount += amount;
 		if (this.curHp > this.maxHp)
 		{
@@ -742,11 +733,11 @@ public class Tree : Singleton<Tree>
 
 	public void hitted(float amount)
 	{
-		if (this.curHeight.value >= (ulong)((long)this.getTreeLimit()))
+		if (this.curHeight.value >= (ulong)this.getTreeLimit())
 		{
 			return;
 		}
-		this.curHp -= (double)amount;
+		this.curHp -= amount;
 		this.plusAmount += amount;
 		if (this.curHp <= 0.0)
 		{
@@ -754,13 +745,9 @@ public class Tree : Singleton<Tree>
 			this.maxHp = this.getTreeHP((int)this.curHeight.value);
 			this.curHp = this.maxHp;
 			Singleton<TreeVisibleManager>.Instance.GrowupAnimation();
-			using (List<callback.callbackInt>.Enumerator enumerator = this.List_Callback_OnGrowUp.GetEnumerator())
+			foreach (callback.callbackInt current in this.List_Callback_OnGrowUp)
 			{
-				while (enumerator.MoveNext())
-				{
-					callback.callbackInt current = enumerator.Current;
-					current((int)this.curHeight.value);
-				}
+				current((int)this.curHeight.value);
 			}
 			// Every 10th km shows a notice, such as "20KM !!!!!".
 			if (this.CurHeight % 10 == 0)
@@ -780,11 +767,11 @@ public class Tree : Singleton<Tree>
 	/// </summary>
 	public void hittedAsLight(float amount)
 	{
-		if (this.curHeight.value >= (ulong)((long)this.getTreeLimit()))
+		if (this.curHeight.value >= (ulong)this.getTreeLimit())
 		{
 			return;
 		}
-		this.curHp -= (double)amount;
+		this.curHp -= amount;
 		this.plusAmount += amount;
 		this.hitlight = 1f;
 		if (this.curHp <= 0.0)
@@ -793,13 +780,9 @@ public class Tree : Singleton<Tree>
 			this.maxHp = this.getTreeHP((int)this.curHeight.value);
 			this.curHp = this.maxHp;
 			Singleton<TreeVisibleManager>.Instance.GrowupAnimation();
-			using (List<callback.callbackInt>.Enumerator enumerator = this.List_Callback_OnGrowUp.GetEnumerator())
+			foreach (callback.callbackInt current in this.List_Callback_OnGrowUp)
 			{
-				while (enumerator.MoveNext())
-				{
-					callback.callbackInt current = enumerator.Current;
-					current((int)this.curHeight.value);
-				}
+				current((int)this.curHeight.value);
 			}
 			if (this.CurHeight % 10 == 0)
 			{
