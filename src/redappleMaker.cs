@@ -76,14 +76,14 @@ public class redappleMaker : MonoBehaviour {
 
 	public void putAppleOnUI(int HeightToMakeApple,string id)
 	{
-		Vector2 outer = new Vector3(0,1.6f);
-		Vector2 inner = new Vector3(1.1f,1f);
+		Vector2 centerOffset = new Vector3(0,1.6f);
+		Vector2 randomAreaRadius = new Vector3(1.1f,1f);
 
-		float anotb = -0.01624025f;
-		float treeY = TreeVisibleManager.Instance.YOfGroup0 + (HeightToMakeApple-2)*0.9517211f;
-		outer += new Vector2(anotb,treeY);
+		float xOffset = -0.01624025f;
+		float treeY = TreeVisibleManager.Instance.YOfGroup0 + (HeightToMakeApple-2)*TreeVisibleManager.YDif_Child;
+		centerOffset += new Vector2(xOffset,treeY);
 
-		Vector3 pos = outer + Random.insideUnitCircle*(inner.x * 0.4f);
+		Vector3 pos = centerOffset + Random.insideUnitCircle*(randomAreaRadius.x * 0.4f);
 		pos += new Vector3(0,0,-0.2f);
 		pos = TreeVisibleManager.Instance.getCurTreeChild().getRandomApplePosition(HeightToMakeApple);
 		GameObject go =(GameObject) ((Queue)fruitsQueues[id]).Dequeue();
