@@ -12,7 +12,7 @@ public class tree11 : TreeChild
         Vector2 randomAreaRadi = new Vector2(1.1f, 1) * 1.0f;
 
         float XOffset = -0.01624025f;
-        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 2) * 0.9517211f;
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 2) * TreeVisibleManager.YDif_Child;
 
         ceterOffet += new Vector2(XOffset, YOffset);
         Vector3 result = ceterOffet + UnityEngine.Random.insideUnitCircle * (randomAreaRadi.x * 0.4f);

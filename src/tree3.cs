@@ -36,7 +36,7 @@ public class tree3 : TreeChild
                 break;
         }
         // Height 3 puts the centre 1.9034422 above YOfGroup0 (2 × 0.9517211).
-        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * 0.9517211f;
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * TreeVisibleManager.YDif_Child;
 
 
         ceterOffet += new Vector2(0, YOffset);

@@ -42,7 +42,7 @@ public class tree4 : TreeChild
                 break;
         }
         // Height 1 sits at YOfGroup0, and height 2 at YOfGroup0 + 0.9517211.
-        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * 0.9517211f;
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * TreeVisibleManager.YDif_Child;
 
 
         ceterOffet += new Vector2(0, YOffset);

@@ -37,7 +37,7 @@ public class tree5 : TreeChild
                 break;
         }
         // Row spacing is 0.9517211: height 4 is 2.8551633 above YOfGroup0.
-        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * 0.9517211f;
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * TreeVisibleManager.YDif_Child;
 
 
         ceterOffet += new Vector2(0, YOffset);

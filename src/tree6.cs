@@ -59,7 +59,7 @@ public class tree6 : TreeChild
                 break;
         }
         // Height 1 sits at YOfGroup0, and each step adds 0.9517211.
-        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * 0.9517211f;
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * TreeVisibleManager.YDif_Child;
 
 
         ceterOffet += new Vector2(0, YOffset);

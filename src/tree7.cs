@@ -48,7 +48,7 @@ public class tree7 : TreeChild
                 break;
         }
         // Height 1 sits at YOfGroup0, and height 2 sits 0.9517211 above it.
-        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * 0.9517211f;
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * TreeVisibleManager.YDif_Child;
 
         ceterOffet += new Vector2(0, YOffset);
         Vector3 result = ceterOffet + UnityEngine.Random.insideUnitCircle * randomAreaRadi.x;

@@ -47,7 +47,7 @@ public class tree9 : TreeChild
                 break;
         }
         // Height 1 sits at YOfGroup0, and height 5 is 3.8068844 above it.
-        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * 0.9517211f;
+        float YOffset = Singleton<TreeVisibleManager>.Instance.YOfGroup0 + (height - 1) * TreeVisibleManager.YDif_Child;
 
         ceterOffet += new Vector2(0, YOffset);
         // The point stays within the radius. Its z is 0 from the Vector2 and becomes −0.2 below.
