@@ -139,8 +139,8 @@ public class TreeVisibleManager : Singleton<TreeVisibleManager>{
 	// Update is called once per frame
 	void Update () {
 
-		float realtimeVisibleMaxHeight2 = Camera.main.transform.position.y;
-		int g = (int)(realtimeVisibleMaxHeight2 / YDif_group);
+		float cameraY = Camera.main.transform.position.y;
+		int g = (int)(cameraY / YDif_group);
 		int muti3 = g % 3;
 		if (muti3 < 0) {
 			return;

@@ -3,10 +3,10 @@ using UnityEngine;
 
 class checkUIOverClick {
 	public static bool IsPointerOverUIObject() {
-		var x = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
-		x.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+		var eventData = new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
+		eventData.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 		var list = new List<UnityEngine.EventSystems.RaycastResult>();
-		UnityEngine.EventSystems.EventSystem.current.RaycastAll(x, list);
+		UnityEngine.EventSystems.EventSystem.current.RaycastAll(eventData, list);
 		int cnt = list.Count;
 		foreach (var res in list) {
 			if (res.gameObject.name == "popup") {

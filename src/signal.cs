@@ -11,14 +11,14 @@ public class signal : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float f = Cargo.Instance.curTotalLoaded() / (float)Cargo.Instance.MaxCapacity;
-		if(f == 1)
+		float load = Cargo.Instance.curTotalLoaded() / (float)Cargo.Instance.MaxCapacity;
+		if(load == 1)
 		{
 			ani.SetBool("isfulled",true);
 		}else
 		{
 			ani.SetBool("isfulled",false);
 		}
-		text.text = (int)(f * 100) + "%";
+		text.text = (int)(load * 100) + "%";
 	}
 }

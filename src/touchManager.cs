@@ -46,10 +46,10 @@ public class touchManager : Singleton<touchManager>
 
 	private void OnMouseUp()
 	{
-		float num = Input.mousePosition.y - this.mouseDownPos;
+		float movedY = Input.mousePosition.y - this.mouseDownPos;
 		// A vertical move of more than 10 pixels between press and release counts as a drag, not a
 		// click.
-		if (Mathf.Abs(num) > 10f)
+		if (Mathf.Abs(movedY) > 10f)
 		{
 			return;
 		}

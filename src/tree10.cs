@@ -28,7 +28,7 @@ public class tree10 : TreeChild
 
     public int getMoneyIncreadUnit()
     {
-        return (int)(1 * (float)Singleton<finger>.Instance.getFingerPower() );
+        return (int)(1 * Singleton<finger>.Instance.getFingerPower() );
     }
 
     public override void OneTreeTouchEvent()
