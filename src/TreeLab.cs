@@ -12,38 +12,28 @@ public class TreeLab : Singleton<TreeLab>
 
 		public int maxlevel = 1;
 
-		public TreeLab.itemState state;
+		public itemState state;
 
 		/// <summary>
 		/// Written as "id|curlevel|state", e.g. "tree10|3|my"; parse reads the same form.
 		/// </summary>
 		public override string ToString()
 		{
-			return string.Concat(new object[]
-			{
-				this.id,
-				"|",
-				this.curlevel,
-				"|",
-				this.state
-			});
+			return this.id + "|" + this.curlevel + "|" + this.state;
 		}
 
 		/// <summary>
 		/// maxlevel is not stored and stays 1. Fewer than three parts throws
 		/// IndexOutOfRangeException, and a non-numeric level throws FormatException.
 		/// </summary>
-		public static TreeLab.mTree parse(string str)
+		public static mTree parse(string str)
 		{
-			string[] array = str.Split(new char[]
+			string[] parts = str.Split('|');
+			return new mTree
 			{
-				'|'
-			});
-			return new TreeLab.mTree
-			{
-				id = array[0],
-				curlevel = int.Parse(array[1]),
-				state = ((array[2] != "none") ? ((array[2] != "my") ? TreeLab.itemState.none : TreeLab.itemState.my) : TreeLab.itemState.none)
+				id = parts[0],
+				curlevel = int.Parse(parts[1]),
+				state = ((parts[2] != "none") ? ((parts[2] != "my") ? itemState.none : itemState.my) : itemState.none)
 			};
 		}
 	}
@@ -64,24 +54,23 @@ public class TreeLab : Singleton<TreeLab>
 
 	public void buy(string id)
 	{
-		TreeLab.mTree mTree = (TreeLab.mTree)this.table_mtreeState[id];
+		mTree tree = (mTree)this.table_mtreeState[id];
 		// Only items in state my go on to the cost check against Vibranium.
-		if (mTree.state != TreeLab.itemState.my)
+		if (tree.state != itemState.my)
 		{
 			return;
 		}
 		int cost = this.getCost(id);
-		if (Singleton<Cargo>.Instance.Vibranium < (ulong)((long)cost))
+		if (Singleton<Cargo>.Instance.Vibranium < (ulong)cost)
 		{
 			return;
 		}
 	}
 
-	public TreeLab.mTree getItemRecord(string id)
+	public mTree getItemRecord(string id)
 	{
 		// An id missing from the table yields null.
-		TreeLab.mTree result = (TreeLab.mTree)this.table_mtreeState[id];
-		return result;
+		return (mTree)this.table_mtreeState[id];
 	}
 
 	public int getCost(string id)
@@ -116,17 +105,17 @@ public class TreeLab : Singleton<TreeLab>
 
 	public GameObject getPrefab(string id)
 	{
-		GameObject[] array = this.prefab_mtree;
-		int num = 0;
-		while (num < array.Length)
+		GameObject[] prefabs = this.prefab_mtree;
+		int i = 0;
+		while (i < prefabs.Length)
 		{
-			GameObject gameObject = array[num];
+			GameObject prefab = prefabs[i];
 			// Exact match on the GameObject name; null when none matches.
-			if (gameObject.name == id)
+			if (prefab.name == id)
 			{
-				return gameObject;
+				return prefab;
 			}
-			num++;
+			i++;
 		}
 		return null;
 	}
