@@ -22,9 +22,9 @@ public class timeMachine : Singleton<timeMachine>
 	public float power = 1f;
 
 	[HideInInspector]
-	public float remainTime = 180f;
+	public float remainTime = delay;
 
-	private timeMachine.state curState;
+	private state curState;
 
 	public void init(int level, float remainTime)
 	{
@@ -45,11 +45,11 @@ public class timeMachine : Singleton<timeMachine>
 		// A saved remainTime of zero or less restores straight into the charged state.
 		if (remainTime <= 0f)
 		{
-			this.curState = timeMachine.state.charged;
+			this.curState = state.charged;
 		}
 		else
 		{
-			this.curState = timeMachine.state.idle;
+			this.curState = state.idle;
 		}
 		this.ani.SetInteger("state", (int)this.curState);
 	}
@@ -57,7 +57,7 @@ public class timeMachine : Singleton<timeMachine>
 	public float getPower(int level)
 	{
 		// 2x at level 1 plus 1 per level: level 3 gives 4x.
-		return 2f + (float)(level - 1);
+		return 2f + (level - 1);
 	}
 
 	public float getShootTime(int level)
@@ -97,11 +97,11 @@ public class timeMachine : Singleton<timeMachine>
 		// as fast in real time.
 		this.remainTime -= Time.deltaTime;
 		// Fills 0 to 1 over 180 seconds: remainTime 45 shows 0.75.
-		this.slider.value = (180f - this.remainTime) / 180f;
+		this.slider.value = (delay - this.remainTime) / delay;
 		if (this.remainTime <= 0f)
 		{
 			this.remainTime = 0f;
-			this.curState = timeMachine.state.charged;
+			this.curState = state.charged;
 			this.ani.SetInteger("state", 1);
 		}
 	}
@@ -117,12 +117,12 @@ public class timeMachine : Singleton<timeMachine>
 		{
 			return;
 		}
-		this.curState = timeMachine.state.active;
+		this.curState = state.active;
 		this.ani.SetInteger("state", 2);
 		Time.timeScale = this.power;
-		this.remainTime = 180f;
+		this.remainTime = delay;
 		// Invoke delays follow scaled time, so 50 seconds at 2x ends after about 25 real seconds.
-		base.Invoke("stopShoot", (float)this.getShootTime(this.level));
+		base.Invoke("stopShoot", this.getShootTime(this.level));
 		Singleton<SoundManager>.Instance.PauseBackgroundMusic();
 		Singleton<SoundManager>.Instance.playSound("timemachine", true);
 		this.slider.gameObject.SetActive(false);
@@ -131,8 +131,8 @@ public class timeMachine : Singleton<timeMachine>
 	public void stopShoot()
 	{
 		this.slider.gameObject.SetActive(true);
-		this.remainTime = 180f;
-		this.curState = timeMachine.state.idle;
+		this.remainTime = delay;
+		this.curState = state.idle;
 		this.ani.SetInteger("state", 0);
 		// This is the only place timeScale goes back to 1.
 		Time.timeScale = 1f;
