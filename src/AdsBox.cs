@@ -42,11 +42,11 @@ public class AdsBox : Singleton<AdsBox>
     }
     void Update()
     {
-        float remainTime = Singleton<PlayTimeSave>.Instance.playtime - lastPlayTime;
-        float floatField = remainTime / playinterval;
-        if(floatField >= 1.0f)
+        float elapsed = Singleton<PlayTimeSave>.Instance.playtime - lastPlayTime;
+        float progress = elapsed / playinterval;
+        if(progress >= 1.0f)
         {
-            floatField = 1.0f;
+            progress = 1.0f;
             bling.SetActive(true);
             money.transform.localScale = new Vector3(1f,1f,1f);
             money.SetActive(true);
@@ -59,7 +59,7 @@ public class AdsBox : Singleton<AdsBox>
             money.SetActive(false);
             money.transform.localScale = new Vector3(0, 0, 0);
         }
-        prog.value = floatField;
+        prog.value = progress;
     }
 
 
@@ -89,21 +89,21 @@ public class AdsBox : Singleton<AdsBox>
             ulong suitid = ulong.Parse(Singleton<Cheolsu>.Instance.curid.Replace("suit", string.Empty));
             ulong suit_unlockCost = ulong.Parse(Singleton<DataBase>.Instance.getRecord("suit" + (suitid + 1))["unlockCost"] + string.Empty);
 
-            float avg_unlockcost = (float)(pump_unlockCost + nozzle_unlockCost + suit_unlockCost);
+            float avg_unlockcost = pump_unlockCost + nozzle_unlockCost + suit_unlockCost;
             avg_unlockcost /= 3.0f;
 
             if (Singleton<Tree>.Instance.CurHeight < 25)
             {
-                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 50.0f), (float)(1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1)));
+                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 50.0f), 1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1));
             }
             else if (Singleton<Tree>.Instance.CurHeight < 75)
             {
-                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 40.0f), (float)(1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1)));
+                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 40.0f), 1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1));
 
             }
             else
             {
-                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 35.0f), (float)(1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1)));
+                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 35.0f), 1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1));
             }
         }
         catch (System.Exception)
@@ -120,21 +120,21 @@ public class AdsBox : Singleton<AdsBox>
             ulong suitid = ulong.Parse(Singleton<Cheolsu>.Instance.curid.Replace("suit", string.Empty));
             ulong suit_unlockCost = ulong.Parse(Singleton<DataBase>.Instance.getRecord("suit" + suitid)["unlockCost"] + string.Empty);
 
-            float avg_unlockcost = (float)(pump_unlockCost + nozzle_unlockCost + suit_unlockCost);
+            float avg_unlockcost = pump_unlockCost + nozzle_unlockCost + suit_unlockCost;
             avg_unlockcost /= 3.0f;
 
             if (Singleton<Tree>.Instance.CurHeight < 25)
             {
-                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 50.0f), (float)(1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1)));
+                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 50.0f), 1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1));
             }
             else if (Singleton<Tree>.Instance.CurHeight < 75)
             {
-                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 40.0f), (float)(1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1)));
+                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 40.0f), 1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1));
 
             }
             else
             {
-                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 35.0f), (float)(1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1)));
+                reward = (ulong)Mathf.Max((ulong)(avg_unlockcost / 35.0f), 1000 + 150 * (Singleton<Tree>.Instance.CurHeight - 1));
             }
         }
 
@@ -146,8 +146,8 @@ public class AdsBox : Singleton<AdsBox>
 
     public void PlayAds()
     {
-        float remainTime = Singleton<PlayTimeSave>.Instance.playtime - lastPlayTime;
-        if (remainTime < playinterval)
+        float elapsed = Singleton<PlayTimeSave>.Instance.playtime - lastPlayTime;
+        if (elapsed < playinterval)
         {
             Singleton<Notice>.Instance.Msg_Red(Singleton<Lang>.Instance.getString("AdsNotYet"));
             return;

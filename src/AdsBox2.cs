@@ -41,11 +41,11 @@ public class AdsBox2 : Singleton<AdsBox2>
     }
     void Update ()
     {
-        float remainTime = Singleton<PlayTimeSave>.Instance.playtime - lastPlayTime;
-        float floatField = remainTime / playinterval;
-        if(floatField >= 1.0f)
+        float elapsed = Singleton<PlayTimeSave>.Instance.playtime - lastPlayTime;
+        float progress = elapsed / playinterval;
+        if(progress >= 1.0f)
         {
-            floatField = 1.0f;
+            progress = 1.0f;
             bling.SetActive(true);
             money.transform.localScale = new Vector3(1f,1f,1f);
             money.SetActive(true);
@@ -57,7 +57,7 @@ public class AdsBox2 : Singleton<AdsBox2>
             money.SetActive(false);
             money.transform.localScale = new Vector3(0, 0, 0);
         }
-        prog.value = floatField;
+        prog.value = progress;
 
 	
 
@@ -90,8 +90,8 @@ public class AdsBox2 : Singleton<AdsBox2>
 
     public void PlayAds()
     {
-        float remainTime = Singleton<PlayTimeSave>.Instance.playtime - lastPlayTime;
-        if(remainTime < playinterval)
+        float elapsed = Singleton<PlayTimeSave>.Instance.playtime - lastPlayTime;
+        if(elapsed < playinterval)
         {
             Singleton<Notice>.Instance.Msg_Red(Singleton<Lang>.Instance.getString("AdsNotYet"));
             return;
