@@ -12,12 +12,11 @@ public class Text_EnoughFruit : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		int i;
-		bool b = int.TryParse(t.text,out i);
-		if(!b)
+		int needed;
+		if(!int.TryParse(t.text,out needed))
 			return;
-		int f = Cargo.Instance.curLoaded(name);
-		if(f < i)
+		int loaded = Cargo.Instance.curLoaded(name);
+		if(loaded < needed)
 		{
 			t.color = Color.red;
 		}else

@@ -12,12 +12,11 @@ public class Text_MoneyEnough : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		string a = t.text.Replace(",",string.Empty );
-		ulong i = 0;
-		bool b = ulong.TryParse(a,out i);
-		if(!b)
+		string digits = t.text.Replace(",",string.Empty );
+		ulong cost = 0;
+		if(!ulong.TryParse(digits,out cost))
 			return;
-		if(i > Cargo.Instance.Money)
+		if(cost > Cargo.Instance.Money)
 		{
 			t.color = Color.red;
 		}else

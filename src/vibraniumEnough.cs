@@ -11,16 +11,14 @@ public class vibraniumEnough : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        int result;
+        int needed;
 
-        bool success = int.TryParse(t.text, out result);
-
-        if (!success)
+        if (!int.TryParse(t.text, out needed))
             return;
 
-        int hasEnough = (int)Cargo.Instance.Vibranium;
+        int owned = (int)Cargo.Instance.Vibranium;
 
-        if (hasEnough < result)
+        if (owned < needed)
         {
             t.color = Color.red;
         }
