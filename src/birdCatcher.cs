@@ -85,10 +85,10 @@ public class birdCatcher : Singleton<birdCatcher>
         {
             return;
         }
-        int amount2 = Mathf.Clamp(amount,0, maxCapacity - money);
+        int added = Mathf.Clamp(amount,0, maxCapacity - money);
 
-        money += amount2;
-        Singleton<popupTextMaker>.Instance.popupText1(transform.position, amount2 +string.Empty, Color.green);
+        money += added;
+        Singleton<popupTextMaker>.Instance.popupText1(transform.position, added +string.Empty, Color.green);
         if (money == maxCapacity)
         {
             ani.SetBool("full", true);
@@ -106,9 +106,7 @@ public class birdCatcher : Singleton<birdCatcher>
                 yield return new WaitForSeconds(1f);
             }
 
-            bool result = catchBird();
-
-            if (result == true )
+            if (catchBird())
             {
                 yield return new WaitForSeconds(7f);
             }
