@@ -35,9 +35,9 @@ public class Cargo : Singleton<Cargo> {
 		this.callbackMoneyDecrease.Add(callback);
 	}
 	void Start() {
-		Singleton<ItemShop.Shop>.Instance.addOnStateChange(new ItemShop.Shop.OnStateChange(this.OnShopUpated));
+		Singleton<ItemShop.Shop>.Instance.addOnStateChange(this.OnShopUpdated);
 	}
-	void OnShopUpated() {
+	void OnShopUpdated() {
 		string curcargo = Singleton<ItemShop.Shop>.Instance.getCurUseCargo();
 		if (this.id == curcargo) {
 			return;
@@ -182,8 +182,7 @@ public class Cargo : Singleton<Cargo> {
 		if (loaded[id] == null) {
 			return 0;
 		}
-		int amount = (int)loaded[id];
-		return amount;
+		return (int)loaded[id];
 	}
 	public int curTotalLoaded() {
 		int sum = 0;

@@ -6,7 +6,7 @@ public class TreeEffect : Singleton<TreeEffect>
 
 	private void Start()
 	{
-		Singleton<ItemShop.Shop>.Instance.addOnStateChange(new ItemShop.Shop.OnStateChange(this.OnShopChanged));
+		Singleton<ItemShop.Shop>.Instance.addOnStateChange(this.OnShopChanged);
 		this.seteffect();
 	}
 

@@ -8,7 +8,7 @@ public class treechangeanimation : MonoBehaviour
 
 	private void Start()
 	{
-		Singleton<ItemShop.Shop>.Instance.addOnStateChange(new ItemShop.Shop.OnStateChange(this.OnItemStateChange));
+		Singleton<ItemShop.Shop>.Instance.addOnStateChange(this.OnItemStateChange);
 		this.curTree = Singleton<ItemShop.Shop>.Instance.getCurUseTree();
 	}
 
