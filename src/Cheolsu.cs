@@ -35,12 +35,11 @@ public class Cheolsu : Singleton<Cheolsu> {
             Singleton<Tree>.Instance.hitted(this.power * Time.deltaTime);
 
 			if(lastHitTextTime + 1 < Singleton<PlayTimeSave>.Instance.playtime) {
-				float value = power;
 				string powerStr = string.Empty;
-				if (value < 1) {
-					powerStr = value.ToString("N1");
+				if (power < 1) {
+					powerStr = power.ToString("N1");
 				} else {
-					powerStr = "" + (int)value;
+					powerStr = "" + (int)power;
 				}
 				Singleton<popupTextMaker>.Instance.popupText2(this.curBody.GetComponent<hitposition>().position.position, powerStr, Color.green);
 				this.lastHitTextTime = Singleton<PlayTimeSave>.Instance.playtime;

@@ -72,16 +72,16 @@ public class pump : Singleton<pump>
                     if (lastHitTextTime + 1 < Singleton<PlayTimeSave>.Instance.playtime)
                 {
                     float textPower = curPower * amp;
-                    string pp = string.Empty;
+                    string powerStr = string.Empty;
                     if (textPower < 1) {
 
-                        pp = textPower.ToString("N1");
+                        powerStr = textPower.ToString("N1");
                     }
                     else
                     {
-                        pp =  (int)textPower + string.Empty;
+                        powerStr =  (int)textPower + string.Empty;
                     }
-                        Singleton<popupTextMaker>.Instance.popupText2(GetComponent<setNozzleOnField>().curNozzle.GetComponent<hitposition>().position.position, pp, Color.green);
+                        Singleton<popupTextMaker>.Instance.popupText2(GetComponent<setNozzleOnField>().curNozzle.GetComponent<hitposition>().position.position, powerStr, Color.green);
                     lastHitTextTime = Singleton<PlayTimeSave>.Instance.playtime;
                 }
 
