@@ -20,16 +20,16 @@ public class SetCargoOnField : MonoBehaviour {
 		if(curid == ItemShop.Shop.Instance.getCurUseCargo())
 			return;
 		curid = ItemShop.Shop.Instance.getCurUseCargo();
-		GameObject newPuf = findObjcet(ItemShop.Shop.Instance.getCurUseCargo());
-		if(newPuf == null)
+		GameObject prefab = findObjcet(ItemShop.Shop.Instance.getCurUseCargo());
+		if(prefab == null)
 			return;
 		foreach(Transform child in position)
 		{
 			Destroy(child.gameObject);
 		}
-		GameObject a = Instantiate(newPuf,position);
-		a.transform.parent = position;
-		a.transform.localPosition = Vector3.zero;
+		GameObject cargo = Instantiate(prefab,position);
+		cargo.transform.parent = position;
+		cargo.transform.localPosition = Vector3.zero;
 	}
 
 	private GameObject findObjcet(string id)

@@ -19,8 +19,8 @@ public class setNozzleOnField : MonoBehaviour {
 		if(curid == ItemShop.Shop.Instance.getCurUseNozzle())
 			return;
 		curid = ItemShop.Shop.Instance.getCurUseNozzle();
-		GameObject newPuf = findObjcet(ItemShop.Shop.Instance.getCurUseNozzle());
-		if(newPuf == null)
+		GameObject prefab = findObjcet(ItemShop.Shop.Instance.getCurUseNozzle());
+		if(prefab == null)
 			return;
 
 		
@@ -28,7 +28,7 @@ public class setNozzleOnField : MonoBehaviour {
 		{
 			Destroy(child.gameObject);
 		}
-		curNozzle = Instantiate(newPuf,position);
+		curNozzle = Instantiate(prefab,position);
 		curNozzle.transform.parent = position;
 		curNozzle.transform.localPosition = Vector3.zero;
 	}

@@ -22,8 +22,8 @@ public class setPumpOnField : MonoBehaviour {
 		if(curid == ItemShop.Shop.Instance.getCurUsePump())
 			return;
 		curid = ItemShop.Shop.Instance.getCurUsePump();
-		GameObject newPuf = findObjcet(ItemShop.Shop.Instance.getCurUsePump());
-		if(newPuf == null)
+		GameObject prefab = findObjcet(ItemShop.Shop.Instance.getCurUsePump());
+		if(prefab == null)
 			return;
 			
 		
@@ -31,7 +31,7 @@ public class setPumpOnField : MonoBehaviour {
 		{
 			Destroy(child.gameObject);
 		}
-		curPump = Instantiate(newPuf,position);
+		curPump = Instantiate(prefab,position);
 		curPump.transform.parent = position;
 		curPump.transform.localPosition = Vector3.zero;
 	}
