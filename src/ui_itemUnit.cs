@@ -198,9 +198,9 @@ public class ui_itemUnit : MonoBehaviour {
 	{
 		if (itemtype==itemType.Cargo){
 			int curLevel = int.Parse(Cargo.Instance.id.Replace("cargo",string.Empty));
-			int curHashValue = int.Parse(id.Replace("cargo",string.Empty));
+			int itemLevel = int.Parse(id.Replace("cargo",string.Empty));
 			
-			if (curHashValue!=curLevel+1){
+			if (itemLevel!=curLevel+1){
 				btn_unlock.SetActive(false);
 			}else{
 				btn_unlock.SetActive(true);
