@@ -5,7 +5,7 @@ using System.IO;
 public class ShareManager : Singleton<ShareManager> {
 	
 
-	private callback.callbackBool OnShared2;
+	private callback.callbackBool OnShared;
 
 	void Start () {
 		
@@ -16,22 +16,22 @@ public class ShareManager : Singleton<ShareManager> {
 		{
 			
 			if(Application.systemLanguage == SystemLanguage.Korean && NativeShare.TargetExists("com.kakao.talk")){
-				Texture2D t = Resources.Load<Texture2D>("Textures/imgads_kor");
-				string p = Path.Combine(Application.temporaryCachePath, "adsimg_kor.png");
-				File.WriteAllBytes(p, t.EncodeToPNG());
+				Texture2D texture = Resources.Load<Texture2D>("Textures/imgads_kor");
+				string path = Path.Combine(Application.temporaryCachePath, "adsimg_kor.png");
+				File.WriteAllBytes(path, texture.EncodeToPNG());
 				
 				new NativeShare()
-				.AddFile(p)
+				.AddFile(path)
 				.SetSubject(Singleton<Tree>.Instance.CurHeight+"Km")
 				.SetText(Singleton<Tree>.Instance.CurHeight+"Km")
 				.SetTarget("com.kakao.talk")
 				.Share();
 			}else{
-				Texture2D t = Resources.Load<Texture2D>("Textures/imgads_en");
-				string p = Path.Combine(Application.temporaryCachePath, "adsimgads_en.png");
-				File.WriteAllBytes(p, t.EncodeToPNG());
+				Texture2D texture = Resources.Load<Texture2D>("Textures/imgads_en");
+				string path = Path.Combine(Application.temporaryCachePath, "adsimgads_en.png");
+				File.WriteAllBytes(path, texture.EncodeToPNG());
 				new NativeShare()
-				.AddFile(p)
+				.AddFile(path)
 				.Share();
 			}
 		}else{
@@ -41,7 +41,7 @@ public class ShareManager : Singleton<ShareManager> {
 
 	public void ShareImage(string filepath_img,callback.callbackBool callback)
 	{
-		OnShared2 = callback;
+		OnShared = callback;
 		if(Application.platform == RuntimePlatform.Android)
 		{
 			if(Application.systemLanguage == SystemLanguage.Korean && NativeShare.TargetExists("com.kakao.talk")){
@@ -71,9 +71,9 @@ public class ShareManager : Singleton<ShareManager> {
 		Singleton<PanelManager>.Instance.SetActiveAllPanel(false);
 	}
 
-    private System.Collections.IEnumerator shareapp2()
+    private System.Collections.IEnumerator reportShared()
 	{
 		yield return new WaitForSeconds(0.2f);
-		OnShared2(true);
+		OnShared(true);
 	}
 }
