@@ -10,16 +10,16 @@ public class SoundManager : Singleton<SoundManager> {
 
 	public bool ismute = false;
 
-	private float volum1;
-	private float volum2;
+	private float musicVolume;
+	private float soundVolume;
 
 	// Use this for initialization
 	void Start () {
 		source = GetComponent<AudioSource>();
 		cam = Camera.main.GetComponent<UIDraggableCamera>();
 		cam.addCallbackZoneChange(CameraPosChanged);
-		volum1 = backgroundMusic.volume;
-		volum2 = source.volume;
+		musicVolume = backgroundMusic.volume;
+		soundVolume = source.volume;
 	}
 	public void mute(bool val)
 	{
@@ -30,8 +30,8 @@ public class SoundManager : Singleton<SoundManager> {
 			source.volume =0;
 			ismute = true;
 		}else{
-			backgroundMusic.volume = volum1;
-			source.volume =volum2;
+			backgroundMusic.volume = musicVolume;
+			source.volume =soundVolume;
 			ismute = false;
 		}
 	}
@@ -40,8 +40,8 @@ public class SoundManager : Singleton<SoundManager> {
 	{
 		if(ismute)
 			return;
-		float f = Mathf.Clamp(((cam.transform.position.y - cam.DreamPosy)*(cam.transform.position.y - cam.DreamPosy)*0.01f) + 0.3f,0.3f,1);
-		backgroundMusic.volume = f;
+		float volume = Mathf.Clamp(((cam.transform.position.y - cam.DreamPosy)*(cam.transform.position.y - cam.DreamPosy)*0.01f) + 0.3f,0.3f,1);
+		backgroundMusic.volume = volume;
 	}
 
 	public void PauseBackgroundMusic()
