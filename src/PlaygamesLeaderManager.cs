@@ -201,7 +201,7 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
     public void ReportScore_tree(int height, callback.callbackBool OnRecorded)
     {
 
-        Social.ReportScore(((long)height), "YOUR_LEADERBOARD_HEIGHT_ID", (bool suc) =>
+        Social.ReportScore(height, "YOUR_LEADERBOARD_HEIGHT_ID", (bool suc) =>
         {//suc : 성공 여부
 
             if (suc)
@@ -216,10 +216,10 @@ public class PlaygamesLeaderManager : Singleton<PlaygamesLeaderManager>
             }
         });
     }
-    public void ReportScore_worm(int height, callback.callbackBool OnRecorded)
+    public void ReportScore_worm(int score, callback.callbackBool OnRecorded)
     {
 
-        Social.ReportScore(((long)height), "YOUR_LEADERBOARD_WORM_ID", (bool suc) =>
+        Social.ReportScore(score, "YOUR_LEADERBOARD_WORM_ID", (bool suc) =>
         {//suc : 성공 여부
 
             if (suc)
