@@ -11,7 +11,7 @@ public class Worm : MonoBehaviour {
     public GameObject sand;
 
     bool isready;
-    int id;
+    int jumpSoundId;
 
     int jumpcount = 1;
 
@@ -35,7 +35,7 @@ public class Worm : MonoBehaviour {
         sprite_gage.gameObject.SetActive(false);
         initpos = transform.position;
 
-        id = AudioCenter.loadSound("jump.mp3");
+        jumpSoundId = AudioCenter.loadSound("jump.mp3");
     }
 
     public void StartMiniGame()
@@ -173,7 +173,7 @@ public class Worm : MonoBehaviour {
             }
 
             starttime += Time.deltaTime *getGageSpeed();
-            gage = Mathf.Repeat((float)starttime, 100);
+            gage = Mathf.Repeat(starttime, 100);
             barvisibletime = Mathf.Clamp(barvisibletime+1,0,1);
 
         }
@@ -184,13 +184,13 @@ public class Worm : MonoBehaviour {
 
     float getGageSpeed()
     {
-        float ext = 0;
+        float extra = 0;
         if (jumpcount % 19 == 0)
         {
-            ext = 17;
+            extra = 17;
         }
 
-        return 222+ext;
+        return 222+extra;
     }
 
     public void failJump()
@@ -264,7 +264,7 @@ public class Worm : MonoBehaviour {
             amount = butterflyManager.Instance.currentFruit.transform.position.y - curposYaxis;
             complete = true;
         }
-        AudioCenter.playSound(id);
+        AudioCenter.playSound(jumpSoundId);
         
         args.Add("time", 0.6f);
         args.Add("position", transform.position + new Vector3(0, amount, 0));

@@ -10,7 +10,7 @@ public class Worm_race : MonoBehaviour
     public Vector3 initpos;
     private bool isready;
     public int remainLife = 3;
-    private int id;
+    private int jumpSoundId;
 
     private float gage = -1;
     private float barvisibletime = 0;
@@ -35,7 +35,7 @@ public class Worm_race : MonoBehaviour
         sand.SetActive(false);
         sprite_gage.gameObject.SetActive(false);
         initpos = transform.position;
-        id = AudioCenter.loadSound("jump.mp3");
+        jumpSoundId = AudioCenter.loadSound("jump.mp3");
     }
 
     public void StartMiniGame()
@@ -231,7 +231,7 @@ public class Worm_race : MonoBehaviour
             complete = true;
         }
 
-        AudioCenter.playSound(id);
+        AudioCenter.playSound(jumpSoundId);
 
         hash.Add("time", 0.6f);
         hash.Add("position", transform.position + new Vector3(0, amount, 0));
