@@ -71,9 +71,9 @@ public class WormRace_panel : MonoBehaviour {
 
             float diff = Time.realtimeSinceStartup - lastChallengeTime;
             // Truncates the remaining time. With 12.7 s left it shows 12.
-            int number = (int)(challengeTime - (diff));
+            int remainSeconds = (int)(challengeTime - diff);
 
-            remaintime.text = Singleton<Lang>.Instance.getString("remaintime") + number;
+            remaintime.text = Singleton<Lang>.Instance.getString("remaintime") + remainSeconds;
         }
     }
 

@@ -46,8 +46,7 @@ public class Worm_aliveRace : MonoBehaviour {
     {
         // Worked example: h = 57 gives 0.33333 × 30 = 9.9999, which truncates to 9. Heights of 27
         // or below pay 0, and the 200 cap is first reached at h = 628.
-        int reward = Mathf.Clamp((int)(0.33333f * (h - 27)), 0, 200);
-        return reward;
+        return Mathf.Clamp((int)(0.33333f * (h - 27)), 0, 200);
     }
 
     public void close()
