@@ -16,18 +16,18 @@ public class panel_butterfly : MonoBehaviour {
 
 	public void mergeButterfly()
 	{		
-			int t = Singleton<butterflyManager>.Instance.list_current.Count;
+			int countBefore = Singleton<butterflyManager>.Instance.list_current.Count;
 			
-            if (t < 50)
+            if (countBefore < 50)
             {
                 Singleton<Notice>.Instance.Msg_Red(Singleton<Lang>.Instance.getString("ButteflyNotEnough"));
                 return;
             }
 
 			Singleton<butterflyManager>.Instance.MergeButterfly();
-			int t2 = Singleton<butterflyManager>.Instance.list_current.Count;
+			int countAfter = Singleton<butterflyManager>.Instance.list_current.Count;
 
-			if(t == t2)
+			if(countBefore == countAfter)
 			{
 				Singleton<Notice>.Instance.Msg_Red(Singleton<Lang>.Instance.getString("mergeButterfly_notwork"));
 			}else{

@@ -5,8 +5,8 @@ public class putPrefabOnField: Singleton<putPrefabOnField> {
 
 	public void putPrefab(GameObject prefab,Transform parent)
 	{
-		GameObject pref = (GameObject) Instantiate(prefab,parent);
-		pref.transform.parent = parent;
+		GameObject created = Instantiate(prefab,parent);
+		created.transform.parent = parent;
 	}
 	public void destroyAllChild(Transform parent)
 	{
