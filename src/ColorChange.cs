@@ -14,7 +14,7 @@ public class ColorChange : MonoBehaviour {
 	void Update () {
         t += Time.deltaTime * 0.05f;
         // t grows 0.05 per second, so the hue swings between 0.7 and 1.0 over 6 seconds each way.
-        float v = Mathf.PingPong(t, 0.3f);
-        render.color = Color.HSVToRGB(v + 0.7f, 0.65f, 1f);
+        float hueShift = Mathf.PingPong(t, 0.3f);
+        render.color = Color.HSVToRGB(hueShift + 0.7f, 0.65f, 1f);
 	}
 }

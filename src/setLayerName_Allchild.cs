@@ -12,9 +12,9 @@ public class setLayerName_Allchild : MonoBehaviour {
 		{
 			if(child == child.root) continue;
 			
-			Renderer b = child.GetComponent<Renderer>();
-			if(b != null)
-				b.sortingLayerName = name;
+			Renderer childRenderer = child.GetComponent<Renderer>();
+			if(childRenderer != null)
+				childRenderer.sortingLayerName = name;
 		}
 		
 	}

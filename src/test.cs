@@ -4,23 +4,23 @@ public class test : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int i = -1000;
+		int offset = -1000;
 		Transform[] childs = this.GetComponentsInChildren<Transform>();
-		int zz = 0;
+		int count = 0;
 		foreach(Transform child in childs)
 		{
-			zz++;
+			count++;
 			if(child != child.root)
 			{
-				SpriteRenderer a = child.GetComponent<SpriteRenderer>();
-				ParticleSystemRenderer b = child.GetComponent<ParticleSystemRenderer>();
-				if(a != null)
+				SpriteRenderer spriteRenderer = child.GetComponent<SpriteRenderer>();
+				ParticleSystemRenderer particleRenderer = child.GetComponent<ParticleSystemRenderer>();
+				if(spriteRenderer != null)
 				{
-					a.sortingOrder+=i;
+					spriteRenderer.sortingOrder+=offset;
 				}
-				if(b != null)
+				if(particleRenderer != null)
 				{
-					b.sortingOrder+=i;
+					particleRenderer.sortingOrder+=offset;
 				}
 			}
 		}
