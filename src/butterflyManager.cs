@@ -174,7 +174,7 @@ public class butterflyManager : Singleton<butterflyManager> {
 		List<ButterflyPair> pairlist = new List<ButterflyPair>();
 		foreach (string key in table_list.Keys) {
 			List<butterfly_unit> list = (List<butterfly_unit>)table_list[key];
-			int numLoop = (list.Count) / 2;
+			int numLoop = list.Count / 2;
 			for (int i = 0; i < numLoop; ++i) {
 				ButterflyPair pair = new ButterflyPair();
 				pair.unit1 = list[i * 2];
