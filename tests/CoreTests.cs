@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J2 save and load, J3 growing the tree, J4 fruit, J5 selling, J28 the tutorial, J31 developer keys.
+// Save and load, growing the tree, fruit, selling, the tutorial, developer keys.
 public class CoreTests
 {
 	static string[] taps(int count) { return Enumerable.Repeat("tap 0 1", count).ToArray(); }
@@ -121,7 +121,7 @@ public class CoreTests
 	}
 }
 
-// J29 notices and dialogs, and 20 minutes of play with no exception.
+// Notices and dialogs, and 20 minutes of play with no exception.
 public class NoticeTests
 {
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J24 sound, J25 the camera, J26 my sun, J27 fruit planets, J30 the scene effects and labels.
+// Sound, the camera, my sun, fruit planets, the scene effects and labels.
 public class EffectsTests
 {
 	static float camY { get { return Camera.main.transform.position.y; } }

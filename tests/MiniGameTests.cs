@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J18 the butterflies and the worm, J19 the worm race, J20 the tree ranking, J23 the screenshot and sharing.
+// The butterflies and the worm, the worm race, the tree ranking, the screenshot and sharing.
 public class MiniGameTests
 {
 	// scene 2 on a save of this height and these butterflies

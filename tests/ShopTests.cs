@@ -2,7 +2,7 @@ using ItemShop;
 using UnityEngine;
 using Xunit;
 
-// J6 the item shop, J7 the tree's level, J8 the tree lab, J12 the UFO machines, J13 the vibranium changer.
+// The item shop, the tree's level, the tree lab, the UFO machines, the vibranium changer.
 public class ShopTests
 {
 	// a saved game with these values, entered at scene 2

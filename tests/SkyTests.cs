@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// J9 birds with chests and the crow, J10 the bird catcher, J11 clouds, the cloud machine and the aurora,
-// J21 the rewarded ad boxes, J22 the vibranium store.
+// Birds with chests and the crow, the bird catcher, clouds, the cloud machine and the aurora,
+// the rewarded ad boxes, the vibranium store.
 public class SkyTests
 {
 	static string at(Component c)

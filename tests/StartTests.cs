@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1 the title screen and the opening.
+// The title screen and the opening.
 public class StartTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// J14 quests, J15 the prince and the gems, J16 blackholes, J17 the UFO, the bird expert and Dende.
+// Quests, the prince and the gems, blackholes, the UFO, the bird expert and Dende.
 public class StoryTests
 {
 	static void page(string conv, int times)
