@@ -32,10 +32,10 @@ public class cloud : MonoBehaviour {
 
 	public void init() {
 		Camera cam = Camera.main;
-		Vector3 temp = cam.ViewportToWorldPoint(new Vector3(0, 1, cam.nearClipPlane));
-		left = temp.x;
-		temp = cam.ViewportToWorldPoint(new Vector3(1, 1, cam.nearClipPlane));
-		right = temp.x;
+		Vector3 corner = cam.ViewportToWorldPoint(new Vector3(0, 1, cam.nearClipPlane));
+		left = corner.x;
+		corner = cam.ViewportToWorldPoint(new Vector3(1, 1, cam.nearClipPlane));
+		right = corner.x;
 	}
 
 	void Update() {
@@ -49,7 +49,7 @@ public class cloud : MonoBehaviour {
 			Singleton<Tree>.Instance.hitted(Time.deltaTime * this.power);
 
 			if(lastHitTextTime + 1 < Singleton<PlayTimeSave>.Instance.playtime) {
-				float value = power * 1f;
+				float value = power;
 				string powerStr = string.Empty;
 				if (value < 1) {
 					powerStr = value.ToString("N1");

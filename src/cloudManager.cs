@@ -20,7 +20,7 @@ public class cloudManager : Singleton<cloudManager>
     {
         for (int i = 0; i < 100; i++)
         {
-            GameObject go = (GameObject)Instantiate(prefab_cloud);
+            GameObject go = Instantiate(prefab_cloud);
             // Activating once before deactivating lets the components' Awake run before the cloud
             // goes into the pool.
             go.SetActive(true);
@@ -42,11 +42,11 @@ public class cloudManager : Singleton<cloudManager>
     /// <summary>
     /// A cloud should come back once per putMe. Each call puts it back in the queue.
     /// </summary>
-    public void returnCloud(GameObject cloud)
+    public void returnCloud(GameObject go)
     {
-        cloud.SetActive(false);
-        clouds.Enqueue(cloud);
-        cloud_OnField.Remove(cloud.GetComponent<global::cloud>());
+        go.SetActive(false);
+        clouds.Enqueue(go);
+        cloud_OnField.Remove(go.GetComponent<cloud>());
     }
 
     public void StartPartitime()

@@ -12,10 +12,10 @@ public class ufo_animation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		UnityEngine.Camera cam = UnityEngine.Camera.main;
-		Vector3 restLB = cam.ViewportToWorldPoint (new Vector3 (0, 1, cam.nearClipPlane));
-		left = restLB.x;
-		restLB = cam.ViewportToWorldPoint (new Vector3 (1, 1, cam.nearClipPlane));
-		right = restLB.x;
+		Vector3 corner = cam.ViewportToWorldPoint (new Vector3 (0, 1, cam.nearClipPlane));
+		left = corner.x;
+		corner = cam.ViewportToWorldPoint (new Vector3 (1, 1, cam.nearClipPlane));
+		right = corner.x;
 		inity = transform.position.y;
 	}
 	
