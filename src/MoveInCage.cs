@@ -6,7 +6,7 @@ public class MoveInCage : MonoBehaviour {
     Vector3 aim, dir;
     // Use this for initialization
     void Start () {
-        isRight = Random.Range (0, 2) == 1 ? true : false;
+        isRight = Random.Range (0, 2) == 1;
         if(isRight)
         {
             aim = Singleton<Cage>.Instance.RightPos[Random.Range(0, Singleton<Cage>.Instance.RightPos.Length)].position;

@@ -146,14 +146,14 @@ public class bird : MonoBehaviour
 
         
             // 이동
-            Hashtable move2 = new Hashtable();
+            Hashtable move = new Hashtable();
 
-            move2.Add("position", new Vector3(Singleton<birdCatcher>.Instance.transform.position.x, transform.position.y + 0.2f, -2f));
-            move2.Add("delay", 1.3f);
-            move2.Add("time", 2f);
-            move2.Add("easetype", iTween.EaseType.easeInExpo);
+            move.Add("position", new Vector3(Singleton<birdCatcher>.Instance.transform.position.x, transform.position.y + 0.2f, -2f));
+            move.Add("delay", 1.3f);
+            move.Add("time", 2f);
+            move.Add("easetype", iTween.EaseType.easeInExpo);
 
-            iTween.MoveTo(gameObject, move2);
+            iTween.MoveTo(gameObject, move);
 
 
             // 스케일
@@ -240,14 +240,14 @@ public class bird : MonoBehaviour
     {
         StopCoroutine("staytimer");
 
-        Vector2 r = Random.insideUnitCircle * 0.3f;
+        Vector2 randPos = Random.insideUnitCircle * 0.3f;
         ani.SetBool("isStay", false);
         state = birdState.beforeStay;
-        float yPos = Singleton<TreeVisibleManager>.Instance.height2y(height) + r.y - 0.23f;
+        float yPos = Singleton<TreeVisibleManager>.Instance.height2y(height) + randPos.y - 0.23f;
         this.height = height;
         Vector3 startpos;
 
-        bool isLeft = (Random.Range(0, 2) == 1) ? true : false;
+        bool isLeft = Random.Range(0, 2) == 1;
 
 
         if (!isLeft)
@@ -264,7 +264,7 @@ public class bird : MonoBehaviour
         }
 
 
-        stayPos = ((right + left) * 0.5f) + r.x;
+        stayPos = ((right + left) * 0.5f) + randPos.x;
 
         dir = aimpos - startpos;
         dir = dir.normalized;

@@ -109,23 +109,23 @@ public class birdExpert : Singleton<birdExpert>
         }
         return 6000000;
     }
-    public void init(Hashtable birdState , birdExpertState state)
+    public void init(Hashtable birdStates , birdExpertState state)
     {
         curEventState = state;
-        hash_birdStates = birdState;
-        if(birdState == null)
+        hash_birdStates = birdStates;
+        if(birdStates == null)
         {
             hash_birdStates = new Hashtable();
             for (int i = 0; i < 100; i++)
             {
-                hash_birdStates["bird" + i] = global::birdState.BIRDSTATE.None;
+                hash_birdStates["bird" + i] = birdState.BIRDSTATE.None;
             }
         }
         else
         {
             foreach(string k in hash_birdStates.Keys)
             {
-                if((global::birdState.BIRDSTATE)hash_birdStates[k]== global::birdState.BIRDSTATE.BirdExpert)
+                if((birdState.BIRDSTATE)hash_birdStates[k]== birdState.BIRDSTATE.BirdExpert)
                 {
                     findPrefab(k).SetActive(true);
                 }

@@ -67,65 +67,65 @@ public class birdManager : Singleton<birdManager>
     }
     void setbird_money(string id_bird , int height , ulong money)
     {
-        GameObject bird = Dequeue_bird(id_bird);
-        if(bird ==null)
+        GameObject go = Dequeue_bird(id_bird);
+        if(go ==null)
         {
             return;
         }
        
-        bird_OnField.Add(bird.GetComponent<global::bird>());
-        bird.SetActive(true);
-        bird.GetComponent<global::bird>().putMe_Money(height, money * MultiMoneyAmount);
+        bird_OnField.Add(go.GetComponent<bird>());
+        go.SetActive(true);
+        go.GetComponent<bird>().putMe_Money(height, money * MultiMoneyAmount);
     }
     void setbird_vibranium(string id_bird, int height , int vib)
     {
-        GameObject bird = Dequeue_bird(id_bird);
-        if (bird == null)
+        GameObject go = Dequeue_bird(id_bird);
+        if (go == null)
         {
             return;
         }
-        bird_OnField.Add(bird.GetComponent<global::bird>());
-        bird.SetActive(true);
-        bird.GetComponent<global::bird>().putMe_Vibranium(height, vib * MultiVibAmount);
+        bird_OnField.Add(go.GetComponent<bird>());
+        go.SetActive(true);
+        go.GetComponent<bird>().putMe_Vibranium(height, vib * MultiVibAmount);
         curvibBirdnum++;
     }
     void setbird_empty(string id_bird, int height)
     {
-        GameObject bird = Dequeue_bird(id_bird);
-        if (bird == null)
+        GameObject go = Dequeue_bird(id_bird);
+        if (go == null)
         {
             return;
         }
-        bird_OnField.Add(bird.GetComponent<global::bird>());
-        bird.SetActive(true);
-        bird.GetComponent<global::bird>().putMe_empty(height);
+        bird_OnField.Add(go.GetComponent<bird>());
+        go.SetActive(true);
+        go.GetComponent<bird>().putMe_empty(height);
     }
 
-    public void returnBird(GameObject bird)
+    public void returnBird(GameObject go)
     {
-        global::bird b = bird.GetComponent<global::bird>();
+        bird b = go.GetComponent<bird>();
         bird_OnField.Remove(b);
-        bird.SetActive(false);
+        go.SetActive(false);
         if (b.isVibraniumBird())
         {
             curvibBirdnum--;
         }
-        Enqueue_bird(bird);
+        Enqueue_bird(go);
     }
 
-    public void CatchBirdByHuman(GameObject bird)
+    public void CatchBirdByHuman(GameObject go)
     {
-        global::bird b = bird.GetComponent<global::bird>();
+        bird b = go.GetComponent<bird>();
         bird_OnField.Remove(b);
-        bird.SetActive(false);
-        Enqueue_bird(bird);
+        go.SetActive(false);
+        Enqueue_bird(go);
         if (b.isVibraniumBird())
         {
             curvibBirdnum--;
         }
         foreach (callback.callbackStirng callback in callback_birdCatch)
         {
-            callback(bird.name);
+            callback(go.name);
         }
     }
 
