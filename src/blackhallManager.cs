@@ -63,11 +63,11 @@ public class blackhallManager : Singleton<blackhallManager>
 
     public blackhall getBlackhole(string id)
     {
-        foreach (GameObject blackhall in blackholes)
+        foreach (GameObject bh in blackholes)
         {
-            if (blackhall.GetComponent<blackhall>().id == id)
+            if (bh.GetComponent<blackhall>().id == id)
             {
-                return blackhall.GetComponent<blackhall>();
+                return bh.GetComponent<blackhall>();
             }
         }
         return null;
