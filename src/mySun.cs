@@ -43,16 +43,16 @@ public class mySun : Singleton<mySun> {
 		while(true)
 		{
 			yield return new WaitForSeconds(1);
-			float  ramin= Singleton<PlayTimeSave>.Instance.playtime - lastShootTime;
-			float f = ramin/maxshoottime;
+			float  elapsed= Singleton<PlayTimeSave>.Instance.playtime - lastShootTime;
+			float f = elapsed/maxshoottime;
 			f = Mathf.Clamp(f,0,1);
 			progbar.value = f;
 		}
 	}
 	public float getRemainShootTime()
 	{
-		float ramin= Singleton<PlayTimeSave>.Instance.playtime - lastShootTime;
-		float r = maxshoottime - ramin;
+		float elapsed= Singleton<PlayTimeSave>.Instance.playtime - lastShootTime;
+		float r = maxshoottime - elapsed;
 		if(r < 0)return 0;
 		return r;
 	}
@@ -89,8 +89,8 @@ public class mySun : Singleton<mySun> {
 	}
 	public bool LevelUp()
 	{
-		float ramin= Singleton<PlayTimeSave>.Instance.playtime - lastEvolutionTime;
-		if(ramin < getMaxEevolutionTime(level) || level >= maxlevel) return false;
+		float elapsed= Singleton<PlayTimeSave>.Instance.playtime - lastEvolutionTime;
+		if(elapsed < getMaxEevolutionTime(level) || level >= maxlevel) return false;
 		level++;
 		lastEvolutionTime = Singleton<PlayTimeSave>.Instance.playtime;
 		Invoke("setScaleAnimation",0.35f);
@@ -98,8 +98,8 @@ public class mySun : Singleton<mySun> {
 	}
 	public float getRemainTime()
 	{
-		float ramin= Singleton<PlayTimeSave>.Instance.playtime - lastEvolutionTime;
-		float r = getMaxEevolutionTime(level) - ramin;
+		float elapsed= Singleton<PlayTimeSave>.Instance.playtime - lastEvolutionTime;
+		float r = getMaxEevolutionTime(level) - elapsed;
 		if(r <= 0)return 0;
 		return r;
 	}

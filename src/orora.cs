@@ -6,7 +6,7 @@ public class orora : Singleton<orora> {
 	private const float time = 30;
  	public float lastCloudTime;
 	public GameObject icon_cloud;
-    bool isArlamTrigger = false;
+    bool isAlarmTriggered = false;
 	public void init(float lastcloudtime)
 	{
 		lastCloudTime = lastcloudtime;
@@ -18,9 +18,9 @@ public class orora : Singleton<orora> {
 		Singleton<QuestCenter>.Instance.getState("quest14") == QuestCenter.qState.complete)			
 		{
 			float remain = getRemainTime();
-			if(remain < 60 && !isArlamTrigger)
+			if(remain < 60 && !isAlarmTriggered)
 			{
-				isArlamTrigger = true;
+				isAlarmTriggered = true;
 				Singleton<Notice>.Instance.Msg_Red(Singleton<Lang>.Instance.getString("cloudwind1minute"));
 			}
 			if(remain == 0)
@@ -36,15 +36,15 @@ public class orora : Singleton<orora> {
 	}
 	public float getRemainTime()
 	{
-		float ramin = Singleton<PlayTimeSave>.Instance.playtime - lastCloudTime;
-		float r = cloudTime - ramin;
+		float elapsed = Singleton<PlayTimeSave>.Instance.playtime - lastCloudTime;
+		float r = cloudTime - elapsed;
 		if(r < 0)r = 0;
 		return r;
 	}
 	void stopcloud()
 	{
 		icon_cloud.SetActive(false);
-        isArlamTrigger = false;
+        isAlarmTriggered = false;
 		Singleton<cloudManager>.Instance.StopPartitime();
 		Singleton<Notice>.Instance.Msg_Red(Singleton<Lang>.Instance.getString("cloudwindended"));
 	}
