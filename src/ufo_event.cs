@@ -53,12 +53,12 @@ public class ufo_event : Singleton<ufo_event>{
 		conv.gameObject.SetActive (true);
 		obj_ufo.SetActive (true);
 		curAniState = aniState.crash;
-		ani.SetInteger ("state", 1);
+		ani.SetInteger ("state", (int)curAniState);
 		conv.addOnConvEnded (OnStartConvEnd); 
 	}
 	void OnStartConvEnd(){
 		Singleton<UIDraggableCamera>.Instance.unfixcam ();
-		ani.SetInteger ("state", 2);
+		ani.SetInteger ("state", (int)aniState.ontree);
 		curEventState = UFOSTATE.appear;
 		GameObject.Destroy (conv.gameObject);
 		Callcallback ();
