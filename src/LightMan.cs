@@ -179,7 +179,7 @@ public class LightMan : Singleton<LightMan> {
 	/// </summary>
 	void MissionComplete(){
 		
-		curstate = LightMan.State.aftercomplete;
+		curstate = State.aftercomplete;
 		Singleton<UIDraggableCamera>.Instance.setPoisitionForceSmooth(position.position.y,0.6f);
 		Singleton<UIDraggableCamera>.Instance.fixcam();
 		conv_complete.gameObject.SetActive(true);

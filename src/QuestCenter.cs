@@ -252,8 +252,7 @@ public class QuestCenter : Singleton<QuestCenter> {
 
 	public ulong getRewardAmount(string id)
 	{
-		ulong num = ulong.Parse(DataBase.Instance.getRecord("QuestReward")[id]+"");
-		return num;
+		return ulong.Parse(DataBase.Instance.getRecord("QuestReward")[id]+"");
 	}
 
 	public void getReward(string id)

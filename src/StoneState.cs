@@ -32,13 +32,13 @@ public class StoneState : Singleton<StoneState> {
 	public int getPrinceGemAmount()
 	{
 		//얻은 프린스젬의 갯수를 계산
-		int a = 0;
+		int amount = 0;
 		foreach(string id in stoneStates.Keys)
 		{
 			if((stoneState.STONESTATE)stoneStates[id] == stoneState.STONESTATE.prince)
-				a++;
+				amount++;
 		}
-		return a;
+		return amount;
 	}
 	public void killAllAdult()
 	{

@@ -93,9 +93,9 @@ public class panel_chest : MonoBehaviour {
 					callback_finish();
 					callback_finish = null;
 				}
-                foreach(var a in list_onGoldChestOpened)
+                foreach(var listener in list_onGoldChestOpened)
                 {
-                    a();
+                    listener();
                 }
             }
             else
@@ -126,8 +126,8 @@ public class panel_chest : MonoBehaviour {
             
                 label_value.gameObject.SetActive(true);
                 if (val != 123) {
-                    foreach (var a in list_onWoodenChestOpened) {
-                        a ();
+                    foreach (var listener in list_onWoodenChestOpened) {
+                        listener ();
                     }
                 }
             }

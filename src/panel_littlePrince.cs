@@ -58,8 +58,8 @@ public class panel_littlePrince : MonoBehaviour {
 	void Update () {
         for (int i = 0; i < stones.Length; i++)
         {
-            string n = "stone" + (i + 1);
-            if (Singleton<StoneState>.Instance.getStoneState(n) == stoneState.STONESTATE.me)
+            string stoneId = "stone" + (i + 1);
+            if (Singleton<StoneState>.Instance.getStoneState(stoneId) == stoneState.STONESTATE.me)
             {
                 stones[i].SetActive(true);
             }
