@@ -36,7 +36,7 @@ public class WormRaceManager : Singleton<WormRaceManager>
             Singleton<FileManager>.Instance.Save();
             Singleton<PlaygamesLeaderManager>.Instance.ReportScore_worm(height, delegate(bool result)
             {
-                if (result == true)
+                if (result)
                 {
                     Singleton<PanelManager>.Instance.openWormRank(true);
                 }

@@ -19,7 +19,7 @@ public class tree4 : TreeChild
 
         // Centre, left and right each have equal odds.
         int treetype = UnityEngine.Random.Range(0, 3);
-        bool eventree = height % 2 == 0 ? true : false;
+        bool eventree = height % 2 == 0;
 
         //根据高度获取位置
         switch (treetype)
